@@ -102,9 +102,9 @@ namespace AlriFen.Localization
                         {
                             throw new Exception("Localization already contains " + metin + " key");
                         }
-                        // Expands placeholders: %%crlf%% becomes "\n" and %%lf%% becomes "\r", as
-                        // written; %%EQ%% lets a value carry "=".
-                        _resources[metin] = line.Substring(pos + 1).Replace("%%APP_TITLE%%", "AlriFen").Replace("%%crlf%%", "\n").Replace("%%lf%%", "\r").Replace("%%Tab%%", "\t").Replace("%%EQ%%", "=");
+                        // Expands placeholders: %%crlf%% becomes "\r\n" and %%lf%% becomes "\n";
+                        // %%EQ%% lets a value carry "=".
+                        _resources[metin] = line.Substring(pos + 1).Replace("%%APP_TITLE%%", "AlriFen").Replace("%%crlf%%", "\r\n").Replace("%%lf%%", "\n").Replace("%%Tab%%", "\t").Replace("%%EQ%%", "=");
                     }
                 }
             }
