@@ -241,12 +241,12 @@ namespace AlriFen
                         AvailableExtentions.CurrentFrmListing.Trailers_list.Location = new System.Drawing.Point(0, AvailableExtentions.CurrentFrmListing.CboPage.Location.Y + AvailableExtentions.CurrentFrmListing.CboPage.Size.Height);
                         // The list fills the form below CboPage, leaving a 20 pixel margin at the
                         // bottom.
-                        AvailableExtentions.CurrentFrmListing.Trailers_list.Size = new System.Drawing.Size(AvailableExtentions.CurrentFrmListing.Size.Width, AvailableExtentions.CurrentFrmListing.Height - AvailableExtentions.CurrentFrmListing.CboPage.Location.Y - AvailableExtentions.CurrentFrmListing.CboPage.Size.Height - 20);
+                        AvailableExtentions.CurrentFrmListing.Trailers_list.Size = new System.Drawing.Size(((Form)AvailableExtentions.CurrentFrmListing).Size.Width, AvailableExtentions.CurrentFrmListing.Height - AvailableExtentions.CurrentFrmListing.CboPage.Location.Y - AvailableExtentions.CurrentFrmListing.CboPage.Size.Height - 20);
                         return;
                     }
                 }
                 AvailableExtentions.CurrentFrmListing.Trailers_list.Location = new System.Drawing.Point(0, 0);
-                AvailableExtentions.CurrentFrmListing.Trailers_list.Size = new System.Drawing.Size(AvailableExtentions.CurrentFrmListing.Size.Width - 5, AvailableExtentions.CurrentFrmListing.Height - 25);
+                AvailableExtentions.CurrentFrmListing.Trailers_list.Size = new System.Drawing.Size(((Form)AvailableExtentions.CurrentFrmListing).Size.Width - 5, AvailableExtentions.CurrentFrmListing.Height - 25);
             }
         }
 
@@ -309,14 +309,14 @@ namespace AlriFen
                 return this.rssfeeds[(int)this.currentRSS];
             }
             // Search paging counts 10 results per page. Page 0 and page 1 both start at 0, and
-            // page 2 starts at 20.
+            // page N starts at (N - 1) * 10.
             if (this.CurrentPage == 1 || this.CurrentPage == 0)
             {
                 // The search text is URL-encoded as UTF-8 so that non-ASCII queries survive in the
                 // query string.
                 return "http://searchcgi.apple.com/cgi-bin/sp/nph-searchpre11.pl?q=" + HttpUtility.UrlEncode(this.SearchString, System.Text.Encoding.GetEncoding("UTF-8")) + "&output=xml_no_dtd&client=default_frontend&site=us_trailers_only&lr=lang_en&sort=&access=p&oe=utf-8&filter=0&start=0";
             }
-            return "http://searchcgi.apple.com/cgi-bin/sp/nph-searchpre11.pl?q=" + HttpUtility.UrlEncode(this.SearchString, System.Text.Encoding.GetEncoding("UTF-8")) + "&output=xml_no_dtd&client=default_frontend&site=us_trailers_only&lr=lang_en&sort=&access=p&oe=utf-8&filter=0&start=" + (this.CurrentPage * 10).ToString();
+            return "http://searchcgi.apple.com/cgi-bin/sp/nph-searchpre11.pl?q=" + HttpUtility.UrlEncode(this.SearchString, System.Text.Encoding.GetEncoding("UTF-8")) + "&output=xml_no_dtd&client=default_frontend&site=us_trailers_only&lr=lang_en&sort=&access=p&oe=utf-8&filter=0&start=" + ((this.CurrentPage - 1) * 10).ToString();
         }
 
         public override string GetCacheFile()
@@ -405,7 +405,7 @@ namespace AlriFen
             String strLink = System.IO.File.ReadAllText(this.GetSourceDir() + "/" + FileSystem.StablizeFileName(this.GetRssFile()), Encoding.GetEncoding("UTF-8"));
             try
             {
-                using (JsonReader reader = new JsonReader(new StringReader(strLink)))
+                using (JsonReader reader = new JsonTextReader(new StringReader(strLink)))
                 {
                     Trailer t = null;
                     try
@@ -420,14 +420,14 @@ namespace AlriFen
                                 if (reader.TokenType == JsonToken.PropertyName &&
                                     reader.Value.ToString() == "title")
                                 {
-                                    // The last trailer in the file is never added, because adding
-                                    // happens only when the next "title" appears.
+                                    // A trailer is added when the next "title" appears; the last
+                                    // one after the loop.
                                     if (t != null)
                                     {
                                         this.ParentCollection.Add(t);
                                         this.theCache.Add(t);
                                     }
-                                    t = new Trailer(this.ParentCollection);
+                                    t = new Trailer((TrailerCollection)this.ParentCollection);
                                     reader.Read();
                                     t.Name = HttpUtility.HtmlDecode(reader.Value.ToString());
                                 }
@@ -476,6 +476,8 @@ namespace AlriFen
                         {
                             t.description = HttpUtility.HtmlDecode(t.description);
                         }
+                        this.ParentCollection.Add(t);
+                        this.theCache.Add(t);
                     }
                     catch
                     { }
@@ -502,7 +504,7 @@ namespace AlriFen
                     XmlNode xmlItemNode = SelectSingleNode.ChildNodes[i];
                     if (xmlItemNode.Name == "item")
                     {
-                        Trailer t = new Trailer(this.ParentCollection, xmlItemNode);
+                        Trailer t = new Trailer((TrailerCollection)this.ParentCollection, xmlItemNode);
                         this.ParentCollection.Add(t);
                         this.theCache.Add(t);
                     }

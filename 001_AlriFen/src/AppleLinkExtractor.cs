@@ -22,11 +22,16 @@ namespace AlriFen
 
         public override void Start(string strURL)
         {
-            // When no trailer is set, it is looked up in the behaviour's cache by URL, and the
-            // result may be null.
+            // When no trailer is set, it is looked up in the behaviour's cache by URL; an unknown
+            // URL gets a new trailer of this behaviour, so the link reaches its download folder.
             if (this.Trailer == null)
             {
                 this.Trailer = this.ParentBehavior.theCache.FindInCollection(strURL);
+            }
+            if (this.Trailer == null)
+            {
+                this.Trailer = this.ParentBehavior.CreateTrailer();
+                this.Trailer.Url = strURL;
             }
             this.LinkCatched.Trailer = this.Trailer;
             this.UrlToGet = strURL;

@@ -328,7 +328,7 @@ namespace AlriFen
                                                     else
                                                     {
                                                         string st = FileSystem.ExtractFileExtension(s, "/");
-                                                        if (st == ".zip" && st == ".rar" && st == ".gz" && st == ".avi" && st == ".wmv" && st != ".asf")
+                                                        if (st == ".zip" || st == ".rar" || st == ".gz" || st == ".avi" || st == ".wmv" || st == ".asf")
                                                         {
                                                             AddToTrailerLinks(s, s.ExtractFileName(), s.ExtractFileExtension(), "");
                                                             SystemUtility.AddToListIfNotAdded(lstExtraLinks, s);
@@ -402,7 +402,7 @@ namespace AlriFen
                                                 else
                                                 {
                                                     string st = FileSystem.ExtractFileExtension(s, "/");
-                                                    if (st == ".zip" && st == ".rar" && st == ".gz" && st == ".avi" && st == ".wmv" && st != ".asf")
+                                                    if (st == ".zip" || st == ".rar" || st == ".gz" || st == ".avi" || st == ".wmv" || st == ".asf")
                                                     {
                                                         AddToTrailerLinks(s, s.ExtractFileName(), s.ExtractFileExtension(), "");
                                                         SystemUtility.AddToListIfNotAdded(lstExtraLinks, s);

@@ -201,7 +201,8 @@ namespace AlriFen.Common.WindowsForms
                 result += "<Link><Name>" + HttpUtility.HtmlEncode(links[i].Name) + "</Name>";
                 result += "<Link>" + HttpUtility.HtmlEncode(links[i].Link) + "</Link>";
                 result += "<Ext>" + HttpUtility.HtmlEncode(links[i].Ext) + "</Ext>";
-                result += "<Type>" + HttpUtility.HtmlEncode(links[i].Type) + "</Type></Link>";
+                result += "<Type>" + HttpUtility.HtmlEncode(links[i].Type) + "</Type>";
+                result += "<SavedLocations>" + HttpUtility.HtmlEncode(string.Join(",", (string[])links[i].SavedLocations.ToArray(typeof(string)))) + "</SavedLocations></Link>";
             }
             result += "</Links>";
             result += "</Trailer>";

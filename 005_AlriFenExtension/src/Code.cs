@@ -102,7 +102,7 @@ namespace AlriFen.Extension
                 // to its hash name below.
                 parameters.TempFiles = new TempFileCollection(addInsPath, true);
                 parameters.ReferencedAssemblies.Add("System.dll");
-                parameters.ReferencedAssemblies.Add("System.XML.dll");
+                parameters.ReferencedAssemblies.Add("System.Xml.dll");
                 parameters.ReferencedAssemblies.Add("System.Data.dll");
                 parameters.ReferencedAssemblies.Add("System.Drawing.dll");
                 parameters.ReferencedAssemblies.Add("System.Windows.Forms.dll");

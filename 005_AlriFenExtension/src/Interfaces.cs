@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace AlriFen.Extension
 {
-    public interface IDownloadForm
+    public interface IDownloadForm : System.ComponentModel.ISynchronizeInvoke
     {
         void NewDownload(string _strLink, string _strName, string _strFolder, bool _bIsFolderAbsolute);
         void NewDownload();

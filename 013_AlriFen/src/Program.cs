@@ -392,6 +392,7 @@ namespace AlriFen
              // parent.
              AvailableExtentions.CurrentFrmListing = FrmListing;
              AvailableExtentions.CurrentFrmAlriFen = FrmAlriFen;
+             AvailableExtentions.CurrentFrmDownloadList = FrmDownloadList;
 
             NotifyIcon ico = AlriFen.Downloader.App.App.Instance.NotifyIcon;
             try

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using GalnoDex.Localization;
 using System.Windows.Forms;
 
 namespace GalnoDex
@@ -189,11 +188,11 @@ namespace GalnoDex
             }
             if (this.mv0 > 0)
             {
-                retVal += ":mv0";
+                retVal += ":o=mpv_flags=+mv0";
             }
             if (this.qns > 0)
             {
-                retVal += ":qns=" + this.qns.ToString();
+                retVal += ":o=quantizer_noise_shaping=" + this.qns.ToString();
             }
 
             // Is vqScale the better encoding method?

@@ -293,8 +293,8 @@ namespace GalnoDex
 		/// </summary>
 		private void videoFfmpegUseVqscale_CheckedChanged(object sender, System.EventArgs e)
 		{
-			// Only the checked transition is handled; unchecking is left to the radio button that
-			// was selected, so leaving vqscale mode does not clear useVqScale here.
+			// Unchecking leaves the rest of the controls to the radio button that was selected and
+			// only clears useVqScale.
 			if(this.videoFfmpegUseVqscale.Checked == true) {
 				this.use2pass = false;
 				this.videoFfmpegBitrate.Enabled = false;
@@ -303,6 +303,8 @@ namespace GalnoDex
 				this.videoFfmpegVqscale.Enabled = true;
 				this.videoFfmpegVqscaleTextBox.Enabled = true;
 				this.ffmpegVideo.useVqScale = true;
+			} else {
+				this.ffmpegVideo.useVqScale = false;
 			}
 		}
 
@@ -434,9 +436,9 @@ namespace GalnoDex
 		private void linkLabel4_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
 			BitrateForm calculator = new BitrateForm();
-			// double.Parse throws on empty or non-numeric text in lameBitrate, and the dialog then
-			// never opens.
-			calculator.AudioBitrateDouble	= double.Parse(this.lameBitrate.Text);
+			// double.Parse throws on empty or non-numeric text in the chosen audio bitrate box, and
+			// the dialog then never opens.
+			calculator.AudioBitrateDouble	= double.Parse(this.audioBitrateText());
 			calculator.ShowDialog();
 			if (calculator.RetStatus == 1) {
 				// Size is multiplied by 8*1024 to give kbit, then divided by the seconds, minus

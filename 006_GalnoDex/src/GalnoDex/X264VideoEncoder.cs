@@ -30,7 +30,7 @@ namespace GalnoDex
 		{
 			String nReturn = "-ovc x264";
 			// With defaults and pass 2: "-ovc x264 -x264encopts
-			// bitrate=1600:keyint=600:frameref=6:bframes=4:b_adapt:b_pyramid:weight_b:subq=5:pass=2".
+			// bitrate=1600:keyint=600:frameref=6:bframes=4:b_adapt:b_pyramid=normal:weight_b:subq=5:pass=2".
 			nReturn += " -x264encopts bitrate=" + bitrate;
 			nReturn += ":keyint=" + keyint;
 			nReturn += ":frameref=" + frameref;
@@ -40,9 +40,9 @@ namespace GalnoDex
 			else
 				nReturn += ":nob_adapt";
 			if( b_pyramid > 0 )
-				nReturn += ":b_pyramid";
+				nReturn += ":b_pyramid=normal";
 			else
-				nReturn += ":nob_pyramid";
+				nReturn += ":b_pyramid=none";
 			if( weight_b > 0 )
 				nReturn += ":weight_b";
 			else

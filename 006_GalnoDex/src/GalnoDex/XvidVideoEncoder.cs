@@ -58,6 +58,14 @@ namespace GalnoDex
             {
                 encodingString += ":noqpel";
             }
+            if (gmc > 0)
+            {
+                encodingString += ":gmc";
+            }
+            else
+            {
+                encodingString += ":nogmc";
+            }
 
             if (hq_ac > 0)
             {

@@ -1,0 +1,253 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using AlriFen.Common.WindowsForms;
+using AlriFen.Events;
+using AlriFen.Extension;
+using AlriFen.Localization;
+using Xunit;
+
+namespace AlriFen.Tests
+{
+    /// <summary>
+    /// The Apple behaviour as Program creates it, beside the real listing form: each page family is
+    /// read from a saved page through XMLExtentions and the script of Sites/AlriFen.xml. The parts
+    /// find Sites/, AddIns/, their folders and the script's references through
+    /// Application.StartupPath, the folder of the process's executable, which under the test host
+    /// is the host's own: so each test runs again in a process started from the test folder.
+    /// </summary>
+    [Collection("Program state")]
+    public class AppleTests
+    {
+        private static AppleBehavior behavior;
+        private static frmListing listing;
+
+        public AppleTests()
+        {
+            if (behavior != null || Path.GetDirectoryName(new Uri(typeof(AppleTests).Assembly.CodeBase).LocalPath) != Application.StartupPath)
+                return;
+            // The script compiler resolves its references from the current folder and writes to
+            // AddIns beside the start-up folder, as the program does.
+            Environment.CurrentDirectory = Application.StartupPath;
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "AddIns"));
+            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
+            {
+                LanguageDictionary.Instance["en-US"] = new Language();
+                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
+            }
+            listing = new frmListing();
+            AvailableExtentions.CurrentFrmListing = listing;
+            behavior = (AppleBehavior)Activator.CreateInstance(typeof(AppleBehavior));
+        }
+
+        private const string HostSource = "using System; using System.Reflection; static class Host { [STAThread] static int Main(string[] a) { "
+            + "try { Type t = Assembly.LoadFrom(\"AlriFen.Tests.dll\").GetType(\"AlriFen.Tests.AppleTests\"); t.GetMethod(a[0]).Invoke(Activator.CreateInstance(t), null); return 0; } "
+            + "catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); return 1; } } }";
+
+        private static bool RanInTestFolder([CallerMemberName] string test = null)
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(AppleTests).Assembly.CodeBase).LocalPath);
+            if (Path.GetFullPath(Application.StartupPath) == Path.GetFullPath(dir))
+                return false;
+            string host = Path.Combine(dir, "AppleTestsHost.exe");
+            if (!File.Exists(host))
+            {
+                CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll" }, host);
+                parameters.GenerateExecutable = true;
+                Assert.False(CodeDomProvider.CreateProvider("C#").CompileAssemblyFromSource(parameters, HostSource).Errors.HasErrors);
+            }
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + host + "\" " + test);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            start.WorkingDirectory = dir;
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process p = Process.Start(start))
+            {
+                Task<string> output = p.StandardOutput.ReadToEndAsync();
+                Task<string> error = p.StandardError.ReadToEndAsync();
+                if (!p.WaitForExit(60000))
+                    p.Kill();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, output.Result + error.Result);
+            }
+            return true;
+        }
+
+        private static PagingCompletedEventArgs Load(string page, int pageNumber, string search, string sample)
+        {
+            behavior.CurrentPageTypeName = page;
+            behavior.CurrentPage = pageNumber;
+            behavior.SearchString = search;
+            File.Copy(Path.Combine(Application.StartupPath, "Data", "Apple", sample),
+                behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()), true);
+            PagingCompletedEventArgs paging = null;
+            PagingCompletedEventHandler handler = delegate(object sender, PagingCompletedEventArgs e) { paging = e; };
+            BehaviourEvents.PagingCompleted += handler;
+            try
+            {
+                behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
+            }
+            finally
+            {
+                BehaviourEvents.PagingCompleted -= handler;
+            }
+            return paging;
+        }
+
+        private static ITrailer Item(int i)
+        {
+            return behavior.ParentCollection.Items[i];
+        }
+
+        [Fact]
+        public void AGenrePageListsItsClipsAndTheirPlace()
+        {
+            if (RanInTestFolder())
+                return;
+            PagingCompletedEventArgs paging = Load("GENRE_COMEDY", 2, "", "comedy2.html");
+            Assert.Equal("http://www.apple.com/trailers/genres/comedy/index2.html", behavior.GetRssFeedFileUrl());
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Karaoke & Kings", Item(1).Name);
+            Assert.Equal("http://www.apple.com/trailers/wb/karaoke_kings/", Item(1).Url);
+            Assert.Equal("http://images.apple.com/trailers/wb/images/karaoke_kings_poster.png", Item(1).Image);
+            Assert.NotNull(behavior.theCache.FindInCollection(Item(0).Url));
+            Assert.Equal(new int[] { 11, 12, 12, 10 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
+        }
+
+        [Fact]
+        public void ASearchListsTheTrailerResultsOnly()
+        {
+            if (RanInTestFolder())
+                return;
+            PagingCompletedEventArgs paging = Load("SEARCH", 2, "mara quinn", "search.html");
+            Assert.EndsWith("q=mara+quinn&output=xml_no_dtd&client=default_frontend&site=us_trailers_only&lr=lang_en&sort=&access=p&oe=utf-8&filter=0&start=10", behavior.GetRssFeedFileUrl());
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Harbour Lights", Item(0).Name.Trim());
+            Assert.Equal("http://www.apple.com/trailers/wb/wrong_wedding/", Item(1).Url);
+            Assert.Equal(new int[] { 11, 12, 12, 10 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
+        }
+
+        [Fact]
+        public void TheMainPageListsItsListAndDefinitionItems()
+        {
+            if (RanInTestFolder())
+                return;
+            Assert.Null(Load("MAIN_WEB_PAGE", 1, "", "index.html"));
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Harbour Lights", Item(0).Name);
+            Assert.Equal("http://www.apple.com/trailers/fox/iron_meridian/", Item(1).Url);
+            Assert.Equal("http://images.apple.com/trailers/fox/images/iron_meridian_poster.png", Item(1).Image);
+        }
+
+        [Fact]
+        public void HeadlinesKeepAbsoluteLinksAndCompleteRelativeOnes()
+        {
+            if (RanInTestFolder())
+                return;
+            Load("WEB_HEAD_LINES", 1, "", "externalA.js");
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("http://www.apple.com/trailers/fox/harbour_lights/", Item(0).Url);
+            Assert.Equal("http://www.apple.com/trailers/universal/orbit_nine/", Item(1).Url);
+            Assert.Equal("Orbit Nine", Item(1).Name);
+        }
+
+        [Fact]
+        public void TheRssFeedIsFilledByTheScript()
+        {
+            if (RanInTestFolder())
+                return;
+            Load("RSS_LATEST", 1, "", "newtrailers.rss");
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Iron Meridian", Item(1).Name);
+            Assert.Equal("http://www.apple.com/trailers/fox/iron_meridian/", Item(1).Url);
+            Assert.Equal("http://images.apple.com/trailers/fox/images/harbour_lights_poster.png", Item(0).Image);
+            Assert.Equal("20th Century Fox", Item(0).Author);
+        }
+
+        [Fact]
+        public void AJsonFeedListsEveryEntryTheLastToo()
+        {
+            if (RanInTestFolder())
+                return;
+            Load("RSS_JUSTADDED", 1, "", "just_added.json");
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("http://www.apple.com/trailers/fox/iron_meridian/", Item(1).Url);
+            Assert.Equal("Action and Adventure", Item(1).Category);
+            Assert.Contains("Director:Viktor Sand", Item(1).Description);
+        }
+
+        [Fact]
+        public void ToolbarNodesCarryTheBehaviourAndAClickListsThePage()
+        {
+            if (RanInTestFolder())
+                return;
+            ITreeNode[] nodes = behavior.ArrangeToolbar();
+            TreeNode[] found = ((TreeNode)nodes[0]).Nodes.Find("NodeDownloaded", true);
+            Assert.Same(behavior, ((ITreeNode)found[0]).WebBehavior);
+            ITrailer t = behavior.CreateTrailer();
+            t.Name = "Harbour Lights";
+            t.Url = "http://www.apple.com/trailers/fox/harbour_lights/";
+            behavior.DownloadedTrailers.Items.Clear();
+            behavior.DownloadedTrailers.Add(t);
+            listing.TxtSearch.Text = "";
+
+            behavior.OnToolBarClick((ITreeNode)found[0]);
+
+            Assert.Equal("DOWNLOADED", behavior.CurrentPageTypeName);
+            Assert.Equal("Harbour Lights", listing.Trailers_list.Items[0].Text);
+            listing.Hide();
+        }
+
+        [Fact]
+        public void ADirectLinkOfAnUnknownClipIsReportedWithATrailer()
+        {
+            if (RanInTestFolder())
+                return;
+            string url = "http://movies.apple.com/movies/fox/unknown/unknown-tlr1_h480p.mov";
+            LinkAckquiredFromBehaviourEventArgs got = null;
+            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
+            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
+            try
+            {
+                behavior.AckquireLink(url);
+            }
+            finally
+            {
+                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
+            }
+            Assert.Equal(url, got.Link.Link);
+            Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
+        }
+
+        [Fact]
+        public void TheLinkFormListsAClipPagesMoviesAndArchives()
+        {
+            if (RanInTestFolder())
+                return;
+            AppleLinkExtractor extractor = new AppleLinkExtractor();
+            extractor.ParentBehavior = behavior;
+            using (frmAppleLinks f = new frmAppleLinks(extractor))
+            {
+                f.Trailer = (Trailer)behavior.CreateTrailer();
+                f.txtURLToGet.Text = new Uri(Path.Combine(Application.StartupPath, "Data", "Apple", "harbour_lights")).AbsoluteUri + "/";
+                ListBox links = (ListBox)f.Controls.Find("lstLinks", true)[0];
+                f.Start();
+                for (DateTime end = DateTime.Now.AddSeconds(20); links.Items.Count == 0 && DateTime.Now < end; Thread.Sleep(20))
+                    Application.DoEvents();
+
+                object[] movies = new object[links.Items.Count];
+                links.Items.CopyTo(movies, 0);
+                Assert.Equal(new object[] { "http://movies.apple.com/movies/fox/harbour_lights/harbour_lights-tlr1_h480p.mov",
+                    "http://movies.apple.com/movies/fox/harbour_lights/harbour_lights-tlr1_ref.mov" }, movies);
+                Assert.Equal("http://movies.apple.com/movies/fox/harbour_lights/stills.zip", f.Trailer.Links[0].Link);
+            }
+        }
+    }
+}

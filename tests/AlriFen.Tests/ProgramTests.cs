@@ -1,0 +1,407 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using System.Xml;
+using AlriFen.Common.WindowsForms;
+using AlriFen.Downloader.Core;
+using AlriFen.Events;
+using AlriFen.Extension;
+using AlriFen.Extension.HttpFtp;
+using AlriFen.Localization;
+using Xunit;
+
+namespace AlriFen.Tests
+{
+    /// <summary>
+    /// The program's own joins: Program's handlers, the main window, the listing, the link form and
+    /// Options, with the Apple behaviour as the loaded one. Program reads langs/ and the behaviours
+    /// their folders through Application.StartupPath, so each test runs again in a process started
+    /// from the test folder, with Program's static constructor as at start-up.
+    /// </summary>
+    [Collection("Program state")]
+    public class ProgramTests : IDisposable
+    {
+        private static AppleBehavior behavior;
+        private static string testFolder = Path.GetDirectoryName(new Uri(typeof(ProgramTests).Assembly.CodeBase).LocalPath);
+
+        public ProgramTests()
+        {
+            if (behavior != null || Path.GetFullPath(Application.StartupPath) != Path.GetFullPath(testFolder))
+                return;
+            Environment.CurrentDirectory = Application.StartupPath;
+            Directory.CreateDirectory("AddIns");
+            RuntimeHelpers.RunClassConstructor(typeof(Program).TypeHandle);
+            behavior = new AppleBehavior();
+            Program.Behaviors = new WebBehaviorCollection();
+            Program.Behaviors.Add(behavior);
+            AvailableExtentions.CurrentFrmListing = Program.FrmListing;
+            DownloadManager.Instance.RegisterProtocolHandler("http", new HttpFtpProtocolExtension.HttpDownloaderBuilder());
+        }
+
+        /// <summary>
+        /// The windows are disposed before the process ends, as when the program closes; the
+        /// finalizer of an undisposed strip item fails under Mono.
+        /// </summary>
+        public void Dispose()
+        {
+            if (behavior != null)
+                Program.FrmAlriFen.Dispose();
+        }
+
+        private const string HostSource = "using System; using System.Reflection; static class Host { [STAThread] static void Main(string[] a) { "
+            + "try { Type t = Assembly.LoadFrom(\"AlriFen.Tests.dll\").GetType(a[0]); object o = Activator.CreateInstance(t); t.GetMethod(a[1]).Invoke(o, null); ((IDisposable)o).Dispose(); Environment.Exit(0); } "
+            + "catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); Environment.Exit(1); } } }";
+
+        private static bool RanInTestFolder([CallerMemberName] string test = null)
+        {
+            if (Path.GetFullPath(Application.StartupPath) == Path.GetFullPath(testFolder))
+                return false;
+            string host = Path.Combine(testFolder, "ProgramTestsHost.exe");
+            if (!File.Exists(host))
+            {
+                CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll" }, host);
+                parameters.GenerateExecutable = true;
+                Assert.False(CodeDomProvider.CreateProvider("C#").CompileAssemblyFromSource(parameters, HostSource).Errors.HasErrors);
+            }
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + host + "\" AlriFen.Tests.ProgramTests " + test);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            start.WorkingDirectory = testFolder;
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process p = Process.Start(start))
+            {
+                Task<string> output = p.StandardOutput.ReadToEndAsync();
+                Task<string> error = p.StandardError.ReadToEndAsync();
+                if (!p.WaitForExit(90000))
+                    p.Kill();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, output.Result + error.Result);
+            }
+            return true;
+        }
+
+        private static object CallPrivate(Type type, object target, string method, params object[] args)
+        {
+            return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        private static ITrailer Clip(string name, string url)
+        {
+            ITrailer t = behavior.CreateTrailer();
+            t.Name = name;
+            t.Url = url;
+            return t;
+        }
+
+        /// <summary>
+        /// The main window shown as at start-up, with the listing showing the behaviour's cache.
+        /// </summary>
+        private static frmListing ShowCache(params ITrailer[] clips)
+        {
+            Program.FrmAlriFen.Show();
+            Application.DoEvents();
+            behavior.theCache.Items.Clear();
+            foreach (ITrailer t in clips)
+                behavior.theCache.Add(t);
+            behavior.CurrentPageTypeName = "CACHE";
+            Program.FrmListing.TxtSearch.Text = "";
+            Program.FrmListing.RefreshForm(behavior);
+            return Program.FrmListing;
+        }
+
+        private static Downloader.Core.Downloader Queued(string url)
+        {
+            return DownloadManager.Instance.Downloads.FindLast(delegate(Downloader.Core.Downloader d) { return d.Url == url; });
+        }
+
+        private static LinkAckquiredFromBehaviourEventArgs LinkGot(string link, string name, string ext)
+        {
+            ITrailer t = Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/");
+            BehaviourEvents.LinkAcquiredFromBehaviour += (LinkAckquiredFromBehaviourEventHandler)Delegate.CreateDelegate(
+                typeof(LinkAckquiredFromBehaviourEventHandler), typeof(Program).GetMethod("currentbehavior_LinkGot", BindingFlags.NonPublic | BindingFlags.Static));
+            LinkAckquiredFromBehaviourEventArgs e = new LinkAckquiredFromBehaviourEventArgs(t, new LinkStruct(link, name, ext, "", t), null, false);
+            BehaviourEvents.OnLinkAcquiredFromBehaviour(e);
+            return e;
+        }
+
+        [Fact]
+        public void AGotLinkIsQueuedInTheMovieFolderWithItsExtension()
+        {
+            if (RanInTestFolder())
+                return;
+            LinkGot("http://127.0.0.1:9/h/harbour_lights-tlr1.mov", " Harbour Lights ", ".mov");
+            Downloader.Core.Downloader queued = Queued("http://127.0.0.1:9/h/harbour_lights-tlr1.mov");
+            Assert.Equal(Path.Combine(Application.StartupPath, behavior.GetMovieFolder(), "Harbour Lights.mov"), queued.LocalFile);
+        }
+
+        [Fact]
+        public void ALinkWithNoNameIsNamedAfterItsFileWhoseExtensionIsKept()
+        {
+            if (RanInTestFolder())
+                return;
+            LinkGot("http://127.0.0.1:9/h/orbit-tlr2.mov", null, ".mov");
+            Assert.EndsWith(Path.DirectorySeparatorChar + "orbit-tlr2.mov", Queued("http://127.0.0.1:9/h/orbit-tlr2.mov").LocalFile);
+        }
+
+        [Fact]
+        public void AnEndedDownloadIsRecordedOnItsClipsLinkAndInTheDownloadedList()
+        {
+            if (RanInTestFolder())
+                return;
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add("http://127.0.0.1:18765/");
+            server.Start();
+            byte[] body = new byte[5000];
+            Thread serve = new Thread(delegate()
+            {
+                while (true)
+                {
+                    HttpListenerContext c = server.GetContext();
+                    c.Response.ContentLength64 = body.Length;
+                    if (c.Request.HttpMethod != "HEAD")
+                        c.Response.OutputStream.Write(body, 0, body.Length);
+                    c.Response.Close();
+                }
+            });
+            serve.IsBackground = true;
+            serve.Start();
+            string url = "http://127.0.0.1:18765/clip.mov";
+            ITrailer t = Clip("Clip", "http://www.apple.com/trailers/fox/clip/");
+            t.Links.Add(new LinkStruct(url, "Clip", ".mov", "", t));
+            behavior.theCache.Add(t);
+            ManualResetEvent ended = new ManualResetEvent(false);
+            DownloadManager.Instance.DownloadEnded += (EventHandler<DownloaderEventArgs>)Delegate.CreateDelegate(
+                typeof(EventHandler<DownloaderEventArgs>), typeof(Program).GetMethod("Instance_DownloadEnded", BindingFlags.NonPublic | BindingFlags.Static));
+            DownloadManager.Instance.DownloadEnded += delegate { ended.Set(); };
+            string file = Path.Combine(Path.GetTempPath(), "alrifen-clip-" + Guid.NewGuid().ToString("N") + ".mov");
+
+            DownloadManager.Instance.Add(url, file, 1, true);
+
+            Assert.True(ended.WaitOne(20000));
+            Assert.Equal(new object[] { file }, t.Links[0].SavedLocations.ToArray());
+            Assert.Same(t, behavior.DownloadedTrailers.FindInCollection(t.Url));
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void SavedLocationsSurviveTheListFile()
+        {
+            Trailer t = new Trailer(new TrailerCollection(null));
+            t.Name = "Clip";
+            t.Links.Add(new LinkStruct("http://h/clip.mov", "Clip", ".mov", "", t));
+            t.Links[0].AddSavedLocation("/movies/clip.mov");
+            XmlDocument xml = new XmlDocument();
+            xml.LoadXml(t.XmlDefinition());
+
+            Trailer read = new Trailer(new TrailerCollection(null), xml.DocumentElement);
+
+            Assert.Equal(new object[] { "/movies/clip.mov" }, read.Links[0].SavedLocations.ToArray());
+        }
+
+        [Fact]
+        public void TheMainWindowListsEachBehavioursToolbarAndAClickKeepsItsChoice()
+        {
+            if (RanInTestFolder())
+                return;
+            AppleBehavior second = new AppleBehavior();
+            Program.Behaviors.Add(second);
+            second.DownloadedTrailers.Items.Clear();
+            second.DownloadedTrailers.Add(Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/"));
+            Program.FrmAlriFen.Show();
+            Application.DoEvents();
+            TreeNode root = Program.FrmAlriFen.TreeView1.Nodes[1];
+            TreeNode downloaded = root.Nodes.Find("NodeDownloaded", true)[0];
+
+            CallPrivate(typeof(frmAlriFen), Program.FrmAlriFen, "treeView1_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(downloaded, MouseButtons.Left, 1, 0, 0));
+
+            Assert.Equal(second.UserFriendlyName, root.Text);
+            Assert.Equal(1, AlriFen.Properties.Settings.Default.currentBehavior);
+            Assert.Equal("Harbour Lights", Program.FrmListing.trailers_list.Items[0].Text);
+            AlriFen.Properties.Settings.Default.currentBehavior = 0;
+            AlriFen.Properties.Settings.Default.Save();
+        }
+
+        [Fact]
+        public void ShowingTheMainWindowRaisesStartedAndItsStripShowsStatusFromAnyThread()
+        {
+            if (RanInTestFolder())
+                return;
+            bool started = false;
+            SystemEvents.AlriFenStarted += delegate { started = true; };
+            Program.FrmAlriFen.Show();
+            Application.DoEvents();
+            Thread worker = new Thread(delegate() { SystemEvents.OnSetStatus(null, new SetStatusEventArgs("Saving List", 40)); });
+            worker.Start();
+            worker.Join();
+            Application.DoEvents();
+
+            Assert.True(started);
+            Assert.True(Program.FrmListing.Visible && Program.FrmDownloadList.Visible);
+            Assert.Equal("Saving List", Program.FrmAlriFen.statusLabel.Text);
+        }
+
+        [Fact]
+        public void ClosingTheMainWindowSavesTheLists()
+        {
+            if (RanInTestFolder())
+                return;
+            behavior.theCache.Add(Clip("Saved On Close", "http://www.apple.com/trailers/fox/saved/"));
+            Program.FrmAlriFen.Show();
+            Application.DoEvents();
+
+            Program.FrmAlriFen.Close();
+
+            Assert.Contains("Saved On Close", File.ReadAllText(behavior.GetCacheFile()));
+        }
+
+        [Fact]
+        public void TheListingShowsEachClipWithItsCachedThumbnail()
+        {
+            if (RanInTestFolder())
+                return;
+            ITrailer t = Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/");
+            t.Image = "http://images.apple.com/trailers/fox/images/harbour_lights_poster.png";
+            using (Bitmap poster = new Bitmap(50, 100))
+            {
+                using (Graphics g = Graphics.FromImage(poster))
+                    g.Clear(Color.Red);
+                poster.Save(behavior.GetCacheFolder() + "/" + FileSystem.StablizeFileName(t.Image), System.Drawing.Imaging.ImageFormat.Png);
+            }
+
+            frmListing listing = ShowCache(t);
+
+            Assert.Equal(new string[] { "Harbour Lights", t.Url }, new string[] { listing.trailers_list.Items[0].Text, listing.trailers_list.Items[0].SubItems[1].Text });
+            Bitmap thumbnail = (Bitmap)listing.ImageList1.Images[0];
+            Assert.True(thumbnail.GetPixel(50, 50).R > 200 && thumbnail.GetPixel(50, 50).G < 60);
+            Assert.Equal(AlriFen.Properties.Settings.Default.picturebackground.ToArgb(), thumbnail.GetPixel(2, 50).ToArgb());
+        }
+
+        [Fact]
+        public void PagingFromADownloadThreadFillsThePageRow()
+        {
+            if (RanInTestFolder())
+                return;
+            frmListing listing = ShowCache();
+            behavior.PageSize = 10;
+            Thread worker = new Thread(delegate() { BehaviourEvents.OnPagingCompleted(behavior, new PagingCompletedEventArgs(45, 21, 30, null)); });
+            worker.Start();
+            worker.Join();
+            Application.DoEvents();
+
+            Assert.Equal(new object[] { 5, 2, "5", "21 - 30" }, new object[] { listing.CboPage.Items.Count, listing.CboPage.SelectedIndex, listing.PageCountLabel.Text, listing.RecordCountLabel.Text });
+        }
+
+        [Fact]
+        public void TheSearchButtonSearchesTheListedBehaviour()
+        {
+            if (RanInTestFolder())
+                return;
+            frmListing listing = ShowCache(Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/"), Clip("Orbit Nine", "http://www.apple.com/trailers/universal/orbit_nine/"));
+            listing.TxtSearch.Text = "orbit";
+
+            listing.CmdSearch.PerformClick();
+
+            Assert.Equal(1, listing.Trailers_list.Items.Count);
+            Assert.Equal("Orbit Nine", listing.Trailers_list.Items[0].Text);
+        }
+
+        [Fact]
+        public void ClearingTheCacheEmptiesItsFileAndTheListedCache()
+        {
+            if (RanInTestFolder())
+                return;
+            frmListing listing = ShowCache(Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/"));
+
+            listing.ClearCacheToolStripMenuItem.PerformClick();
+
+            Assert.Equal(0, listing.Trailers_list.Items.Count);
+            Assert.Equal("<MovieClips></MovieClips>", File.ReadAllText(behavior.GetCacheFile()));
+        }
+
+        [Fact]
+        public void GetLinkOnAClipAsksItsBehaviourForTheLink()
+        {
+            if (RanInTestFolder())
+                return;
+            string url = "http://movies.apple.com/movies/fox/unknown/unknown-tlr1_h480p.mov";
+            frmListing listing = ShowCache(Clip("Unknown", url));
+            listing.trailers_list.Items[0].Selected = true;
+            LinkAckquiredFromBehaviourEventArgs got = null;
+            BehaviourEvents.LinkAcquiredFromBehaviour += delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
+
+            listing.clipContextMenu.MenuItems[0].PerformClick();
+
+            Assert.Equal(url, got.Link.Link);
+        }
+
+        [Fact]
+        public void ALinkNoBehaviourManagesIsQueuedAsItIsInTheChosenFolder()
+        {
+            if (RanInTestFolder())
+                return;
+            string folder = Path.Combine(Path.GetTempPath(), "alrifen-get-" + Guid.NewGuid().ToString("N"));
+
+            Assert.Null(frmLinkAckquire.GetLink(" http://127.0.0.1:9/files/clip%20one.zip ", folder));
+
+            Assert.Equal(Path.Combine(folder, "clip one.zip"), Queued("http://127.0.0.1:9/files/clip%20one.zip").LocalFile);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void AnEmptyOrInvalidLinkIsRefusedWithItsMessage()
+        {
+            if (RanInTestFolder())
+                return;
+            Assert.Equal(LanguageConstants.CHOOSE_A_SAVE_PLACE, frmLinkAckquire.GetLink("  ", "/tmp"));
+            Assert.Equal(LanguageConstants.INVALID_URL, frmLinkAckquire.GetLink("clip.zip", "/tmp"));
+            Assert.Equal(LanguageConstants.THIS_PROTOCOL_NOT_SUPPORTED, frmLinkAckquire.GetLink("gopher://127.0.0.1/clip.zip", "/tmp"));
+        }
+
+        [Fact]
+        public void OptionsPersistTheMainSettingsFromTheControlsItShows()
+        {
+            if (RanInTestFolder())
+                return;
+            AvailableExtentions.Instance.Insert(0, new SettingsExtention());
+            int saved = AlriFen.Properties.Settings.Default.listssaveschedule;
+            OptionsForm options = Program.FrmSettings;
+            options.Show();
+            MainSettingsView view = (MainSettingsView)options.Controls[0].Controls[0].Controls[0];
+            view.numSchedule.Value = saved == 77 ? 78 : 77;
+            Assert.Equal(AvailableExtentions.Instance[0].Name, options.Controls[0].Controls[0].Text);
+
+            ((Button)options.AcceptButton).PerformClick();
+            AlriFen.Properties.Settings.Default.Reload();
+
+            Assert.Equal(saved == 77 ? 78 : 77, AlriFen.Properties.Settings.Default.listssaveschedule);
+            AlriFen.Properties.Settings.Default.listssaveschedule = saved;
+            AlriFen.Properties.Settings.Default.Save();
+        }
+
+        [Fact]
+        public void TheLanguageFileHoldsEveryNumberedKey()
+        {
+            Language english = new Language();
+            using (StreamReader sr = new StreamReader(Path.Combine(testFolder, "langs", "en-US.lng")))
+            {
+                Assert.Equal("[en-US]", sr.ReadLine());
+                english.LoadLanguage(sr);
+            }
+            foreach (FieldInfo key in typeof(LanguageConstants).GetFields())
+            {
+                int number;
+                if (int.TryParse((string)key.GetValue(null), out number))
+                    Assert.True(english.Resources.ContainsKey(number.ToString()), key.Name);
+            }
+        }
+    }
+}
