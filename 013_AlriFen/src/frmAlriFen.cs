@@ -185,6 +185,8 @@ namespace AlriFen
             if (node == null || node.WebBehavior == null)
                 return;
             CurrentBehavior = node.WebBehavior;
+            // A page chosen from the tree starts at its first page.
+            node.WebBehavior.CurrentPage = 1;
             node.WebBehavior.OnToolBarClick(node);
         }
 

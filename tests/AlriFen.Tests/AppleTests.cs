@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -30,7 +29,7 @@ namespace AlriFen.Tests
 
         public AppleTests()
         {
-            if (behavior != null || Path.GetDirectoryName(new Uri(typeof(AppleTests).Assembly.CodeBase).LocalPath) != Application.StartupPath)
+            if (behavior != null || !TestFolder.IsStartupPath)
                 return;
             // The script compiler resolves its references from the current folder and writes to
             // AddIns beside the start-up folder, as the program does.
@@ -44,40 +43,6 @@ namespace AlriFen.Tests
             listing = new frmListing();
             AvailableExtentions.CurrentFrmListing = listing;
             behavior = (AppleBehavior)Activator.CreateInstance(typeof(AppleBehavior));
-        }
-
-        private const string HostSource = "using System; using System.Reflection; static class Host { [STAThread] static int Main(string[] a) { "
-            + "try { Type t = Assembly.LoadFrom(\"AlriFen.Tests.dll\").GetType(\"AlriFen.Tests.AppleTests\"); t.GetMethod(a[0]).Invoke(Activator.CreateInstance(t), null); return 0; } "
-            + "catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); return 1; } } }";
-
-        private static bool RanInTestFolder([CallerMemberName] string test = null)
-        {
-            string dir = Path.GetDirectoryName(new Uri(typeof(AppleTests).Assembly.CodeBase).LocalPath);
-            if (Path.GetFullPath(Application.StartupPath) == Path.GetFullPath(dir))
-                return false;
-            string host = Path.Combine(dir, "AppleTestsHost.exe");
-            if (!File.Exists(host))
-            {
-                CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll" }, host);
-                parameters.GenerateExecutable = true;
-                Assert.False(CodeDomProvider.CreateProvider("C#").CompileAssemblyFromSource(parameters, HostSource).Errors.HasErrors);
-            }
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + host + "\" " + test);
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            start.RedirectStandardError = true;
-            start.WorkingDirectory = dir;
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process p = Process.Start(start))
-            {
-                Task<string> output = p.StandardOutput.ReadToEndAsync();
-                Task<string> error = p.StandardError.ReadToEndAsync();
-                if (!p.WaitForExit(60000))
-                    p.Kill();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, output.Result + error.Result);
-            }
-            return true;
         }
 
         private static PagingCompletedEventArgs Load(string page, int pageNumber, string search, string sample)
@@ -109,7 +74,7 @@ namespace AlriFen.Tests
         [Fact]
         public void AGenrePageListsItsClipsAndTheirPlace()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             PagingCompletedEventArgs paging = Load("GENRE_COMEDY", 2, "", "comedy2.html");
             Assert.Equal("http://www.apple.com/trailers/genres/comedy/index2.html", behavior.GetRssFeedFileUrl());
@@ -124,7 +89,7 @@ namespace AlriFen.Tests
         [Fact]
         public void ASearchListsTheTrailerResultsOnly()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             PagingCompletedEventArgs paging = Load("SEARCH", 2, "mara quinn", "search.html");
             Assert.EndsWith("q=mara+quinn&output=xml_no_dtd&client=default_frontend&site=us_trailers_only&lr=lang_en&sort=&access=p&oe=utf-8&filter=0&start=10", behavior.GetRssFeedFileUrl());
@@ -137,7 +102,7 @@ namespace AlriFen.Tests
         [Fact]
         public void TheMainPageListsItsListAndDefinitionItems()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             Assert.Null(Load("MAIN_WEB_PAGE", 1, "", "index.html"));
             Assert.Equal(2, behavior.ParentCollection.Items.Count);
@@ -149,7 +114,7 @@ namespace AlriFen.Tests
         [Fact]
         public void HeadlinesKeepAbsoluteLinksAndCompleteRelativeOnes()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             Load("WEB_HEAD_LINES", 1, "", "externalA.js");
             Assert.Equal(2, behavior.ParentCollection.Items.Count);
@@ -161,7 +126,7 @@ namespace AlriFen.Tests
         [Fact]
         public void TheRssFeedIsFilledByTheScript()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             Load("RSS_LATEST", 1, "", "newtrailers.rss");
             Assert.Equal(2, behavior.ParentCollection.Items.Count);
@@ -174,7 +139,7 @@ namespace AlriFen.Tests
         [Fact]
         public void AJsonFeedListsEveryEntryTheLastToo()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             Load("RSS_JUSTADDED", 1, "", "just_added.json");
             Assert.Equal(2, behavior.ParentCollection.Items.Count);
@@ -186,7 +151,7 @@ namespace AlriFen.Tests
         [Fact]
         public void ToolbarNodesCarryTheBehaviourAndAClickListsThePage()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             ITreeNode[] nodes = behavior.ArrangeToolbar();
             TreeNode[] found = ((TreeNode)nodes[0]).Nodes.Find("NodeDownloaded", true);
@@ -208,7 +173,7 @@ namespace AlriFen.Tests
         [Fact]
         public void ADirectLinkOfAnUnknownClipIsReportedWithATrailer()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             string url = "http://movies.apple.com/movies/fox/unknown/unknown-tlr1_h480p.mov";
             LinkAckquiredFromBehaviourEventArgs got = null;
@@ -229,7 +194,7 @@ namespace AlriFen.Tests
         [Fact]
         public void TheLinkFormListsAClipPagesMoviesAndArchives()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             AppleLinkExtractor extractor = new AppleLinkExtractor();
             extractor.ParentBehavior = behavior;

@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -30,11 +29,10 @@ namespace AlriFen.Tests
     public class ProgramTests : IDisposable
     {
         private static AppleBehavior behavior;
-        private static string testFolder = Path.GetDirectoryName(new Uri(typeof(ProgramTests).Assembly.CodeBase).LocalPath);
 
         public ProgramTests()
         {
-            if (behavior != null || Path.GetFullPath(Application.StartupPath) != Path.GetFullPath(testFolder))
+            if (behavior != null || !TestFolder.IsStartupPath)
                 return;
             Environment.CurrentDirectory = Application.StartupPath;
             Directory.CreateDirectory("AddIns");
@@ -54,39 +52,6 @@ namespace AlriFen.Tests
         {
             if (behavior != null)
                 Program.FrmAlriFen.Dispose();
-        }
-
-        private const string HostSource = "using System; using System.Reflection; static class Host { [STAThread] static void Main(string[] a) { "
-            + "try { Type t = Assembly.LoadFrom(\"AlriFen.Tests.dll\").GetType(a[0]); object o = Activator.CreateInstance(t); t.GetMethod(a[1]).Invoke(o, null); ((IDisposable)o).Dispose(); Environment.Exit(0); } "
-            + "catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); Environment.Exit(1); } } }";
-
-        private static bool RanInTestFolder([CallerMemberName] string test = null)
-        {
-            if (Path.GetFullPath(Application.StartupPath) == Path.GetFullPath(testFolder))
-                return false;
-            string host = Path.Combine(testFolder, "ProgramTestsHost.exe");
-            if (!File.Exists(host))
-            {
-                CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll" }, host);
-                parameters.GenerateExecutable = true;
-                Assert.False(CodeDomProvider.CreateProvider("C#").CompileAssemblyFromSource(parameters, HostSource).Errors.HasErrors);
-            }
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + host + "\" AlriFen.Tests.ProgramTests " + test);
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            start.RedirectStandardError = true;
-            start.WorkingDirectory = testFolder;
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process p = Process.Start(start))
-            {
-                Task<string> output = p.StandardOutput.ReadToEndAsync();
-                Task<string> error = p.StandardError.ReadToEndAsync();
-                if (!p.WaitForExit(90000))
-                    p.Kill();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, output.Result + error.Result);
-            }
-            return true;
         }
 
         private static object CallPrivate(Type type, object target, string method, params object[] args)
@@ -136,7 +101,7 @@ namespace AlriFen.Tests
         [Fact]
         public void AGotLinkIsQueuedInTheMovieFolderWithItsExtension()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             LinkGot("http://127.0.0.1:9/h/harbour_lights-tlr1.mov", " Harbour Lights ", ".mov");
             Downloader.Core.Downloader queued = Queued("http://127.0.0.1:9/h/harbour_lights-tlr1.mov");
@@ -146,7 +111,7 @@ namespace AlriFen.Tests
         [Fact]
         public void ALinkWithNoNameIsNamedAfterItsFileWhoseExtensionIsKept()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             LinkGot("http://127.0.0.1:9/h/orbit-tlr2.mov", null, ".mov");
             Assert.EndsWith(Path.DirectorySeparatorChar + "orbit-tlr2.mov", Queued("http://127.0.0.1:9/h/orbit-tlr2.mov").LocalFile);
@@ -155,7 +120,7 @@ namespace AlriFen.Tests
         [Fact]
         public void AnEndedDownloadIsRecordedOnItsClipsLinkAndInTheDownloadedList()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             HttpListener server = new HttpListener();
             server.Prefixes.Add("http://127.0.0.1:18765/");
@@ -210,7 +175,7 @@ namespace AlriFen.Tests
         [Fact]
         public void TheMainWindowListsEachBehavioursToolbarAndAClickKeepsItsChoice()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             AppleBehavior second = new AppleBehavior();
             Program.Behaviors.Add(second);
@@ -233,7 +198,7 @@ namespace AlriFen.Tests
         [Fact]
         public void ShowingTheMainWindowRaisesStartedAndItsStripShowsStatusFromAnyThread()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             bool started = false;
             SystemEvents.AlriFenStarted += delegate { started = true; };
@@ -252,7 +217,7 @@ namespace AlriFen.Tests
         [Fact]
         public void ClosingTheMainWindowSavesTheLists()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             behavior.theCache.Add(Clip("Saved On Close", "http://www.apple.com/trailers/fox/saved/"));
             Program.FrmAlriFen.Show();
@@ -266,7 +231,7 @@ namespace AlriFen.Tests
         [Fact]
         public void TheListingShowsEachClipWithItsCachedThumbnail()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             ITrailer t = Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/");
             t.Image = "http://images.apple.com/trailers/fox/images/harbour_lights_poster.png";
@@ -288,7 +253,7 @@ namespace AlriFen.Tests
         [Fact]
         public void PagingFromADownloadThreadFillsThePageRow()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             frmListing listing = ShowCache();
             behavior.PageSize = 10;
@@ -303,7 +268,7 @@ namespace AlriFen.Tests
         [Fact]
         public void TheSearchButtonSearchesTheListedBehaviour()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             frmListing listing = ShowCache(Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/"), Clip("Orbit Nine", "http://www.apple.com/trailers/universal/orbit_nine/"));
             listing.TxtSearch.Text = "orbit";
@@ -317,7 +282,7 @@ namespace AlriFen.Tests
         [Fact]
         public void ClearingTheCacheEmptiesItsFileAndTheListedCache()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             frmListing listing = ShowCache(Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/"));
 
@@ -330,7 +295,7 @@ namespace AlriFen.Tests
         [Fact]
         public void GetLinkOnAClipAsksItsBehaviourForTheLink()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             string url = "http://movies.apple.com/movies/fox/unknown/unknown-tlr1_h480p.mov";
             frmListing listing = ShowCache(Clip("Unknown", url));
@@ -346,7 +311,7 @@ namespace AlriFen.Tests
         [Fact]
         public void ALinkNoBehaviourManagesIsQueuedAsItIsInTheChosenFolder()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             string folder = Path.Combine(Path.GetTempPath(), "alrifen-get-" + Guid.NewGuid().ToString("N"));
 
@@ -359,7 +324,7 @@ namespace AlriFen.Tests
         [Fact]
         public void AnEmptyOrInvalidLinkIsRefusedWithItsMessage()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             Assert.Equal(LanguageConstants.CHOOSE_A_SAVE_PLACE, frmLinkAckquire.GetLink("  ", "/tmp"));
             Assert.Equal(LanguageConstants.INVALID_URL, frmLinkAckquire.GetLink("clip.zip", "/tmp"));
@@ -369,7 +334,7 @@ namespace AlriFen.Tests
         [Fact]
         public void OptionsPersistTheMainSettingsFromTheControlsItShows()
         {
-            if (RanInTestFolder())
+            if (TestFolder.RanTestThere(GetType()))
                 return;
             AvailableExtentions.Instance.Insert(0, new SettingsExtention());
             int saved = AlriFen.Properties.Settings.Default.listssaveschedule;
@@ -391,7 +356,7 @@ namespace AlriFen.Tests
         public void TheLanguageFileHoldsEveryNumberedKey()
         {
             Language english = new Language();
-            using (StreamReader sr = new StreamReader(Path.Combine(testFolder, "langs", "en-US.lng")))
+            using (StreamReader sr = new StreamReader(Path.Combine(TestFolder.Path, "langs", "en-US.lng")))
             {
                 Assert.Equal("[en-US]", sr.ReadLine());
                 english.LoadLanguage(sr);
