@@ -392,7 +392,6 @@ namespace AlriFen
              // parent.
              AvailableExtentions.CurrentFrmListing = FrmListing;
              AvailableExtentions.CurrentFrmAlriFen = FrmAlriFen;
-             AvailableExtentions.CurrentFrmDownloadList = FrmDownloadList;
 
             NotifyIcon ico = AlriFen.Downloader.App.App.Instance.NotifyIcon;
             try

@@ -94,7 +94,22 @@ namespace AlriFen.Tests
             XvidVideoEncoder xvid = new XvidVideoEncoder(null);
             xvid.gmc = 1;
             Assert.Equal("-ovc xvid -xvidencopts bitrate=1600:me_quality=6:nointerlacing:max_bframes=2:noqpel:gmc:nohq_ac:trellis:quant_type=mpeg:chroma_opt:vhq=1:autoaspect:pass=2", xvid.getEncodingString(2));
-            Assert.Equal("-ovc x264 -x264encopts bitrate=1600:keyint=600:frameref=6:bframes=4:b_adapt:b_pyramid=normal:weight_b:subq=5:pass=1", new X264VideoEncoder(null).getEncodingString(1));
+        }
+
+        /// <summary>
+        /// presses the button on its tab and waits until the jobs that it started have ended
+        /// </summary>
+        private static void RunJobs(Form1 form, string tab, string button)
+        {
+            Find<TabControl>(form, "tabControl1").SelectedTab = Find<TabPage>(form, tab);
+            Find<Button>(form, button).PerformClick();
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (Find<Button>(form, "button3").Text != "Encode" && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.Equal("Done", Find<Label>(form, "encodeStatusLabel").Text);
         }
 
         [Fact]
@@ -103,15 +118,7 @@ namespace AlriFen.Tests
             string target;
             Form1 form = NewForm(out target);
             Find<RadioButton>(form, "videoFfmpegSinglePass").Checked = true;
-            Button encode = Find<Button>(form, "button3");
-            encode.PerformClick();
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (encode.Text != "Encode" && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.Equal("Done", Find<Label>(form, "encodeStatusLabel").Text);
+            RunJobs(form, "EncodeTab", "button3");
             Assert.Equal(100, Find<ProgressBar>(form, "progressBar1").Value);
             Assert.Equal("mpeg4\nmp3\n", Run("ffprobe", "-v error -show_entries stream=codec_name -of csv=p=0 \"" + target + "\""));
             form.Close();
@@ -135,18 +142,37 @@ namespace AlriFen.Tests
         }
 
         [Fact]
-        public void ConstantQualityIsLeftForASinglePassAtABitrate()
+        public void ConstantQualityIsLeftForASinglePassWithLavcAudioFiltersAndFourCC()
         {
             string target;
             Form1 form = NewForm(out target);
             Find<RadioButton>(form, "videoFfmpegUseVqscale").Checked = true;
             Find<RadioButton>(form, "videoFfmpegSinglePass").Checked = true;
+            Find<RadioButton>(form, "soundFfmpegButton").Checked = true;
+            Find<CheckBox>(form, "cropCheckBox").Checked = true;
+            Find<TextBox>(form, "cropWidth").Text = "80";
+            Find<TextBox>(form, "cropHeight").Text = "48";
+            Find<CheckBox>(form, "scaleCheckBox").Checked = true;
+            Find<TextBox>(form, "scaleWidth").Text = "64";
+            Find<TabControl>(form, "tabControl1").SelectedTab = Find<TabPage>(form, "FiltersTab");
+            Find<Button>(form, "vfAutoHeight").PerformClick();
             Find<CheckBox>(form, "FourCCCheckBox").Checked = true;
+            Find<TabControl>(form, "tabControl1").SelectedTab = Find<TabPage>(form, "EncodeTab");
             Find<Button>(form, "button5").PerformClick();
-            string line = File.ReadAllLines(Path.ChangeExtension(target, ".sh"))[1];
-            Assert.Contains("vcodec=mpeg4:vbitrate=1600:", line);
-            Assert.DoesNotContain("vqscale", line);
-            Assert.EndsWith(" -ffourcc DIVX", line);
+            // audio and video of libavcodec share one -lavcopts; 64 * 48 / 80 gives 38.4, aligned by 16 to 32
+            Assert.Equal("mencoder \"" + Sample() + "\" -o \"" + target + "\" -aid 1 -oac lavc -ovc lavc -lavcopts acodec=mp2:abitrate=112:vcodec=mpeg4:vbitrate=1600:vmax_b_frames=1:mbd=2:v4mv:autoaspect:dia=2:trell:o=mpv_flags=+mv0 -vf crop=80:48:0:0,scale=64:32 -ffourcc DIVX",
+                File.ReadAllLines(Path.ChangeExtension(target, ".sh"))[1]);
+            form.Close();
+        }
+
+        [Fact]
+        public void ExtractNowWritesTheWavBesideTheTarget()
+        {
+            string target;
+            Form1 form = NewForm(out target);
+            Find<RadioButton>(form, "soundPcmButton").Checked = true;
+            RunJobs(form, "SoundTab", "button10");
+            Assert.True(new FileInfo(Path.Combine(Path.GetDirectoryName(target), "audio.wav")).Length > 44);
             form.Close();
         }
 

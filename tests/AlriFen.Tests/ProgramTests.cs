@@ -352,6 +352,25 @@ namespace AlriFen.Tests
             AlriFen.Properties.Settings.Default.Save();
         }
 
+        /// <summary>
+        /// Mono saves a setting that is still at its default as an empty value, which the next
+        /// start would read as Color.Empty.
+        /// </summary>
+        [Fact]
+        public void ASettingAtItsDefaultIsSavedWithItsValue()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            // The values are loaded at start-up (currentLanguage); this one now reads as never saved.
+            System.Configuration.SettingsPropertyValue background = AlriFen.Properties.Settings.Default.PropertyValues["picturebackground"];
+            background.SerializedValue = null;
+            Assert.Equal(Color.White, AlriFen.Properties.Settings.Default.picturebackground);
+
+            AlriFen.Properties.Settings.Default.Save();
+
+            Assert.Equal("White", background.SerializedValue);
+        }
+
         [Fact]
         public void TheLanguageFileHoldsEveryNumberedKey()
         {

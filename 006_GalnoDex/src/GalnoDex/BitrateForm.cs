@@ -16,10 +16,10 @@ namespace GalnoDex
 
 		public BitrateForm()
 		{
-			this.MediaSize		= addField("MediaSize", "Size of one medium (MB):", "700", 0);
-			this.MediaCount		= addField("MediaCount", "Number of media:", "1", 1);
-			this.VideoDuration	= addField("VideoDuration", "Length of the video (min.):", "90", 2);
-			this.AudioBitrate	= addField("AudioBitrate", "Audio bitrate (kbit/s):", "0", 3);
+			this.MediaSize		= addField("Size of one medium (MB):", "700", 0);
+			this.MediaCount		= addField("Number of media:", "1", 1);
+			this.VideoDuration	= addField("Length of the video (min.):", "90", 2);
+			this.AudioBitrate	= addField("Audio bitrate (kbit/s):", "0", 3);
 			Button ok = new Button();
 			ok.Text = "OK";
 			ok.SetBounds(100, 124, 75, 23);
@@ -38,13 +38,12 @@ namespace GalnoDex
 			this.Controls.Add(cancel);
 		}
 
-		private TextBox addField(string name, string text, string value, int row)
+		private TextBox addField(string text, string value, int row)
 		{
 			Label label = new Label();
 			label.Text = text;
 			label.SetBounds(8, 12 + row * 28, 160, 20);
 			TextBox box = new TextBox();
-			box.Name = name;
 			box.Text = value;
 			box.SetBounds(172, 10 + row * 28, 88, 20);
 			this.Controls.Add(label);

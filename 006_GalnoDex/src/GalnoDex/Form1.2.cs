@@ -451,9 +451,10 @@ namespace GalnoDex
 				double Division			= BitrateDouble / SecondsDouble;
 				double ResultDouble		= Division - calculator.AudioBitrateDouble;
 				int Result				= (int) Math.Round(ResultDouble);
-				// The result is written only to the x264 box; its TextChanged handler passes the
-				// number on to x264Video.
-				this.videoX264Bitrate.Text = Result.ToString();
+				// The result goes into the bitrate box beside the link that was clicked (ffmpeg,
+				// xvid, else x264); its TextChanged handler passes the number on to the encoder.
+				TextBox bitrateBox = sender == this.linkLabel2 ? this.videoFfmpegBitrate : (sender == this.linkLabel3 ? this.videoXvidBitrate : this.videoX264Bitrate);
+				bitrateBox.Text = Result.ToString();
 			}
 			// ShowDialog does not dispose the form when it closes, so Dispose is called
 			// explicitly.

@@ -269,26 +269,15 @@ namespace GalnoDex
 		{
 			this.audioStreams.Clear();
 			this.soundSelectAudioListBox.Items.Clear();
-			string source = this.sourceArguments();
-			if (source != null) {
-				string output = "";
-				try {
-					Process identify = newProcess(GalnoDexSettingsControl.MPlayerPath, "-identify -frames 0 -vo null -ao null " + source);
-					identify.Start();
-					output = identify.StandardOutput.ReadToEnd();
-					identify.WaitForExit();
-				} catch (Exception ex) {
-					this.encodeStatusLabel.Text = ex.Message;
-				}
-				foreach (Match m in Regex.Matches(output, @"^ID_AUDIO_ID=(\d+)", RegexOptions.Multiline)) {
-					audioStream stream = new audioStream();
-					stream.id = int.Parse(m.Groups[1].Value);
-					stream.comments = Regex.Match(output, "^ID_AID_" + stream.id + @"_LANG=(\S+)", RegexOptions.Multiline).Groups[1].Value;
-					stream.resampleRate = this.lameHzBox.Text;
-					stream.volume = this.soundVolume.Text;
-					this.audioStreams.Add(stream);
-					this.soundSelectAudioListBox.Items.Add("Audio stream " + stream.id + " " + stream.comments, this.audioStreams.Count == 1);
-				}
+			string output = this.identify(" -frames 0");
+			foreach (Match m in Regex.Matches(output, @"^ID_AUDIO_ID=(\d+)", RegexOptions.Multiline)) {
+				audioStream stream = new audioStream();
+				stream.id = int.Parse(m.Groups[1].Value);
+				stream.comments = Regex.Match(output, "^ID_AID_" + stream.id + @"_LANG=(\S+)", RegexOptions.Multiline).Groups[1].Value;
+				stream.resampleRate = this.lameHzBox.Text;
+				stream.volume = this.soundVolume.Text;
+				this.audioStreams.Add(stream);
+				this.soundSelectAudioListBox.Items.Add("Audio stream " + stream.id + " " + stream.comments, this.audioStreams.Count == 1);
 			}
 			if (this.audioStreams.Count > 0) {
 				this.soundSelectAudioListBox.SelectedIndex = 0;
@@ -501,17 +490,20 @@ namespace GalnoDex
 		}
 
 		/// <summary>
-		/// extracts the selected stream of the source now
+		/// extracts the selected stream of the source now, beside the target as Encode does
 		/// </summary>
 		private void button10_Click(object sender, System.EventArgs e)
 		{
 			audioStream stream = this.currentAudio();
-			if (stream != null && this.sourceArguments() != null) {
-				JobQueue jobs = new JobQueue();
-				string file = stream.encoder == audioEncoder.extractRaw ? stream.encoderSettingExRaw1 : stream.encoderSettingExWav1;
-				jobs.Enqueue(this.extractJob(stream, this.sourceArguments(), file));
-				this.startJobs(jobs);
+			string target = this.targetBox().Text.Trim();
+			if (stream == null || this.sourceArguments() == null || target == "") {
+				MessageBox.Show(this, "Please choose the source and the target first.", "GalnoDex", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
 			}
+			JobQueue jobs = new JobQueue();
+			string file = stream.encoder == audioEncoder.extractRaw ? stream.encoderSettingExRaw1 : stream.encoderSettingExWav1;
+			jobs.Enqueue(this.extractJob(stream, this.sourceArguments(), besideTarget(target, file)));
+			this.startJobs(jobs);
 		}
 
 		private void SoundTab_Click(object sender, System.EventArgs e)
@@ -637,27 +629,12 @@ namespace GalnoDex
 		/// </summary>
 		private void linkLabel2_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			this.calculateBitrate(this.videoFfmpegBitrate);
+			this.linkLabel4_LinkClicked(sender, e);
 		}
 
 		private void linkLabel3_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			this.calculateBitrate(this.videoXvidBitrate);
-		}
-
-		/// <summary>
-		/// the same calculation as linkLabel4_LinkClicked, written into the given box
-		/// </summary>
-		private void calculateBitrate(TextBox bitrateBox)
-		{
-			BitrateForm calculator = new BitrateForm();
-			calculator.AudioBitrateDouble = double.Parse(this.audioBitrateText());
-			calculator.ShowDialog();
-			if (calculator.RetStatus == 1) {
-				double kbits = calculator.MediaSizeDouble * calculator.MediaCountDouble * 8 * 1024;
-				bitrateBox.Text = ((int)Math.Round(kbits / (calculator.VideoDurationDouble * 60) - calculator.AudioBitrateDouble)).ToString();
-			}
-			calculator.Dispose();
+			this.linkLabel4_LinkClicked(sender, e);
 		}
 
 		/// <summary>
@@ -918,7 +895,7 @@ namespace GalnoDex
 					targets.Add(Path.Combine(this.mfTargetBox.Text.Trim(), Path.GetFileNameWithoutExtension(file) + this.mfSuffixBox.Text));
 				}
 			} else {
-				TextBox target = this.dvdSourceButton.Checked ? this.dvdTargetBox : (this.dvdFilesSourceButton.Checked ? this.dvdFolderTarget : this.targetPath);
+				TextBox target = this.targetBox();
 				if (this.sourceArguments() == null) {
 					return "Please choose the source first.";
 				}
@@ -955,6 +932,22 @@ namespace GalnoDex
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// the target file box of the chosen single source
+		/// </summary>
+		private TextBox targetBox()
+		{
+			return this.dvdSourceButton.Checked ? this.dvdTargetBox : (this.dvdFilesSourceButton.Checked ? this.dvdFolderTarget : this.targetPath);
+		}
+
+		/// <summary>
+		/// a file name without a folder goes into the folder of the target
+		/// </summary>
+		private static string besideTarget(string target, string file)
+		{
+			return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(target)), file);
 		}
 
 		/// <summary>
@@ -998,7 +991,7 @@ namespace GalnoDex
 				case audioEncoder.extractWav:
 					bool raw = stream.encoder == audioEncoder.extractRaw;
 					string file = this.dirSourceButton.Checked ? Path.GetFileNameWithoutExtension(target) + (raw ? stream.encoderSettingExRaw2 : stream.encoderSettingExWav2) : (raw ? stream.encoderSettingExRaw1 : stream.encoderSettingExWav1);
-					jobs.Enqueue(this.extractJob(stream, source, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(target)), file)));
+					jobs.Enqueue(this.extractJob(stream, source, besideTarget(target, file)));
 					return " -nosound";
 				default:
 					return " -nosound";
@@ -1066,23 +1059,32 @@ namespace GalnoDex
 		}
 
 		/// <summary>
-		/// runs MPlayer on the source and returns the groups of the last match of pattern
+		/// runs MPlayer on the source and returns what it prints
+		/// </summary>
+		private string identify(string options)
+		{
+			string source = this.sourceArguments();
+			if (source == null) {
+				return "";
+			}
+			try {
+				Process identify = newProcess(GalnoDexSettingsControl.MPlayerPath, "-identify -vo null -ao null" + options + " " + source);
+				identify.Start();
+				string output = identify.StandardOutput.ReadToEnd().Replace('\r', '\n');
+				identify.WaitForExit();
+				return output;
+			} catch (Exception ex) {
+				this.encodeStatusLabel.Text = ex.Message;
+				return "";
+			}
+		}
+
+		/// <summary>
+		/// the groups of the last match of pattern in what MPlayer prints about the source
 		/// </summary>
 		private string[] identifySource(string options, string pattern)
 		{
-			string output = "";
-			string source = this.sourceArguments();
-			if (source != null) {
-				try {
-					Process identify = newProcess(GalnoDexSettingsControl.MPlayerPath, "-identify -vo null -ao null" + options + " " + source);
-					identify.Start();
-					output = identify.StandardOutput.ReadToEnd().Replace('\r', '\n');
-					identify.WaitForExit();
-				} catch (Exception ex) {
-					this.encodeStatusLabel.Text = ex.Message;
-				}
-			}
-			MatchCollection matches = Regex.Matches(output, pattern, RegexOptions.Multiline);
+			MatchCollection matches = Regex.Matches(this.identify(options), pattern, RegexOptions.Multiline);
 			string[] groups = new string[] { "", "", "", "" };
 			if (matches.Count > 0) {
 				Match last = matches[matches.Count - 1];
