@@ -103,6 +103,8 @@ namespace AlriFen
         /// </summary>
         public void RefreshForm(IWebBehavior sender)
         {
+            // The paging row shows again when the page reports its paging.
+            cboPage.Visible = lblSlash.Visible = pageCountLabel.Visible = recordCountLabel.Visible = lblOf.Visible = lblMovies.Visible = false;
             sender.Refresh();
             ReadTrailers();
         }

@@ -105,7 +105,7 @@ def main_page(clips):
 
 def headlines(clips):
     cells = "".join("document.write('<td><a href=\"%s\"><img src=\"%s\" alt=\"%s\" width=\"65\" height=\"97\"></a></td>');\n"
-                    % (WWW + page_url(c), poster_url(c), e(c["title"]).replace("'", "\\'")) for c in newest(clips)[:6])
+                    % (WWW + page_url(c), poster_url(c), e(c["title"])) for c in newest(clips)[:6])
     return "document.write('<table><tr>');\n%sdocument.write('</tr></table>');\n" % cells
 
 
@@ -121,7 +121,7 @@ def listing(title, clips, page):
                     % (page_url(c), poster_url(c), page_url(c), e(c["title"]), e(c["studio"]), c["date"]) for c in shown)
     more = " <a href=\"index%d.html\">More</a>" % (page + 1) if first + PAGE < len(clips) else ""
     pager = "<div class=\"pager\">Results: %d-%d of %d%s</div>" % (
-        first + 1 if shown else 0, first + len(shown), len(clips), more) if shown else "<div class=\"pager\">No results</div>"
+        first + 1, first + len(shown), len(clips), more) if shown else "<div class=\"pager\">No results</div>"
     return ("<html><head><title>%s - Movie Trailers</title></head><body><h1>%s</h1>\n<table class=\"listing\"><tr>\n%s"
             "</tr></table>\n%s\n</body></html>\n" % (e(title), e(title), cells, pager))
 
