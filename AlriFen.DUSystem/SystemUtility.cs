@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
@@ -48,6 +50,20 @@ namespace AlriFen.DUSystem
                 if ((string)lst.Items[i] == strAdd) return;
             }
             lst.Items.Add(strAdd);
+        }
+
+        /// <summary>
+        /// Under Mono a setting still at its default is saved as an empty value, which the next
+        /// start reads as Color.Empty or "" instead of the default; so every setting is given its
+        /// own value before each save.
+        /// </summary>
+        public static void SaveDefaultValues(ApplicationSettingsBase settings)
+        {
+            settings.SettingsSaving += delegate(object sender, CancelEventArgs e)
+            {
+                foreach (SettingsProperty property in settings.Properties)
+                    settings[property.Name] = settings[property.Name];
+            };
         }
     }
 

@@ -87,7 +87,7 @@ namespace AlriFen
                 else
                 {
                   if (frm.lstLinks.Items.Count > 1)
-                    frm.ShowDialog(AvailableExtentions.CurrentFrmListing);
+                    frm.ShowDialog((IWin32Window)AvailableExtentions.CurrentFrmListing);
                   else if (frm.lstLinks.Items.Count > 0)
                     frm.lstLinks.SelectedIndex = 0;
 
@@ -313,7 +313,7 @@ namespace AlriFen
       frm.lstLinks.DisplayMember = "Type";
 
       if (frm.lstLinks.Items.Count > 1)
-        frm.ShowDialog(AvailableExtentions.CurrentFrmListing);
+        frm.ShowDialog((IWin32Window)AvailableExtentions.CurrentFrmListing);
       else if (frm.lstLinks.Items.Count > 0)
         frm.lstLinks.SelectedIndex = 0;
 

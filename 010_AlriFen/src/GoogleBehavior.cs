@@ -123,13 +123,13 @@ namespace AlriFen
 						}
 						AvailableExtentions.CurrentFrmListing.Trailers_list.Location = new System.Drawing.Point(0, AvailableExtentions.CurrentFrmListing.CboPage.Location.Y + AvailableExtentions.CurrentFrmListing.CboPage.Size.Height);
                         // Early return keeps the full-form layout below from overwriting this one.
-                        AvailableExtentions.CurrentFrmListing.Trailers_list.Size = new System.Drawing.Size(AvailableExtentions.CurrentFrmListing.Width, AvailableExtentions.CurrentFrmListing.Height - AvailableExtentions.CurrentFrmListing.CboPage.Location.Y - AvailableExtentions.CurrentFrmListing.CboPage.Size.Height -20);
+                        AvailableExtentions.CurrentFrmListing.Trailers_list.Size = new System.Drawing.Size(((Form)AvailableExtentions.CurrentFrmListing).Width, AvailableExtentions.CurrentFrmListing.Height - AvailableExtentions.CurrentFrmListing.CboPage.Location.Y - AvailableExtentions.CurrentFrmListing.CboPage.Size.Height -20);
                         return;
 
 					}
 				}
 				AvailableExtentions.CurrentFrmListing.Trailers_list.Location = new System.Drawing.Point(0, 0);
-				AvailableExtentions.CurrentFrmListing.Trailers_list.Size = new System.Drawing.Size(AvailableExtentions.CurrentFrmListing.Size.Width - 5, AvailableExtentions.CurrentFrmListing.Height - 25);
+				AvailableExtentions.CurrentFrmListing.Trailers_list.Size = new System.Drawing.Size(((Form)AvailableExtentions.CurrentFrmListing).Size.Width - 5, AvailableExtentions.CurrentFrmListing.Height - 25);
 
 
 

@@ -88,7 +88,7 @@ namespace AlriFen
                             // The dialog is shown only when there is a real choice. A single link
                             // is selected without asking.
                             if (frm.lstLinks.Items.Count > 1)
-                                frm.ShowDialog(AvailableExtentions.CurrentFrmAlriFen);
+                                frm.ShowDialog((IWin32Window)AvailableExtentions.CurrentFrmAlriFen);
                             else if (frm.lstLinks.Items.Count > 0)
                                 frm.lstLinks.SelectedIndex = 0;
                             if (frm.lstLinks.SelectedItem != null)
@@ -156,7 +156,7 @@ namespace AlriFen
             }
 
             if (frm.lstLinks.Items.Count > 1)
-                frm.ShowDialog(AvailableExtentions.CurrentFrmAlriFen);
+                frm.ShowDialog((IWin32Window)AvailableExtentions.CurrentFrmAlriFen);
             else if (frm.lstLinks.Items.Count > 0)
                 frm.lstLinks.SelectedIndex = 0;
             if (frm.lstLinks.SelectedItem != null)

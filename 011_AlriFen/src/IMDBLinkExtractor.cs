@@ -97,7 +97,7 @@ namespace AlriFen
 
                     }
 
-                    frm.ShowDialog(AvailableExtentions.CurrentFrmAlriFen);
+                    frm.ShowDialog((IWin32Window)AvailableExtentions.CurrentFrmAlriFen);
 
                     // If the dialog closes without a selection, LinkCatched keeps whatever value
                     // it had before.

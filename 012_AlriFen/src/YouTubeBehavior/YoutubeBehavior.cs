@@ -224,7 +224,7 @@ namespace AlriFen.YouTubeBehavior
             {
                 // Load and parse failures are shown to the user, not rethrown. The list may still
                 // hold the items that were added before the failure.
-                MessageBox.Show(null, LanguageDictionary.Instance.GetTranslationFromKey("73") + exception.Message);
+                MessageBox.Show((IWin32Window)null, LanguageDictionary.Instance.GetTranslationFromKey("73") + exception.Message);
             }
         }
 
