@@ -67,7 +67,7 @@ namespace AlriFen.Extension.SendToAFriend
 				// The second subitem of the first selected row is the lookup key; the web cache is
 				// searched first and the full collection only when the cache has no match, so the
 				// result may still be null.
-				Trailers.Trailer.ITrailer theListedTrailer = AvailableExtentions.CurrentFrmListing.Trailers.WebBehavior.theCache.FindInCollection(AvailableExtentions.CurrentFrmListing.Trailers_list.SelectedItems[0].SubItems[1].Text);
+				ITrailer theListedTrailer = AvailableExtentions.CurrentFrmListing.Trailers.WebBehavior.theCache.FindInCollection(AvailableExtentions.CurrentFrmListing.Trailers_list.SelectedItems[0].SubItems[1].Text);
 				if (theListedTrailer == null)
 					theListedTrailer = AvailableExtentions.CurrentFrmListing.Trailers.FindInCollection(AvailableExtentions.CurrentFrmListing.Trailers_list.SelectedItems[0].SubItems[1].Text);
 
