@@ -119,7 +119,7 @@ namespace AlriFen.Extension.SendToAFriend
             }
             catch (Exception ex)
             {
-                lblStatus.Text = LanguageDictionary.Instance.GetStringTranslation("Send failed") + ": " + ex.Message;
+                lblStatus.Text = LanguageDictionary.Instance.GetStringTranslation("Send failed") + ": " + ex.GetBaseException().Message;
             }
             Cursor = Cursors.Default;
         }
