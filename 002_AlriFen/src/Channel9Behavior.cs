@@ -42,8 +42,8 @@ namespace AlriFen
     /// </summary>
     private String[] rssfeeds = new string[] { 
       "http://channel9.msdn.com/Media/Videos", 
-      "http://channel9.msdn.com/Media/Screencasts/",
       "http://channel9.msdn.com/Media/Podcasts/",
+      "http://channel9.msdn.com/Media/Screencasts/",
       "http://channel9.msdn.com/ShowForum.aspx?ForumID=30"
     };
 

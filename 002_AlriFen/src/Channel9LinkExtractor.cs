@@ -18,6 +18,9 @@ namespace AlriFen
   public class Channel9LinkExtractor : LinkExtractor
   {
     frmVideoLinks frm;
+    // The temp page is read back under the name it was saved under: once saved, the page's own
+    // title would name it otherwise.
+    String tempPage;
     public Channel9LinkExtractor()
     {
     }
@@ -49,14 +52,14 @@ namespace AlriFen
         String submtchtxt;
         if (!canceled)
         {
-          if (File.Exists(GetGoogleFLVName(true)))
+          if (File.Exists(tempPage))
           {
             // The threshold is 30,000,000 bytes. A larger file is read only if the user agrees. A
             // file of exactly 30,000,000 bytes satisfies neither test and is not read.
-            if ((FileSystem.GetFileSize(GetGoogleFLVName(true)) > 30000000 && MessageBox.Show(LanguageDictionary.Instance.GetStringTranslation("File size is bigger than 30MB, continue?"), "AlriFen", MessageBoxButtons.YesNo) == DialogResult.Yes)
-                || (FileSystem.GetFileSize(GetGoogleFLVName(true)) < 30000000))
+            if ((FileSystem.GetFileSize(tempPage) > 30000000 && MessageBox.Show(LanguageDictionary.Instance.GetStringTranslation("File size is bigger than 30MB, continue?"), "AlriFen", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                || (FileSystem.GetFileSize(tempPage) < 30000000))
             {
-              submtchtxt = File.ReadAllText(GetGoogleFLVName(true), Encoding.GetEncoding("UTF-8"));
+              submtchtxt = File.ReadAllText(tempPage, Encoding.GetEncoding("UTF-8"));
               LinkStruct[] lsResults = null;
               lsResults = XMLExtentions.Instance.ExecuteExtractLinks("Channel9", this, submtchtxt);
 
@@ -264,6 +267,13 @@ namespace AlriFen
           SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetStringTranslation("Started getting link"), -1));
 
           lstLinks.Clear();
+          // An unknown URL gets a new trailer of this behaviour, so the link reaches its download
+          // folder.
+          if (Trailer == null)
+          {
+            Trailer = (ITrailer)t ?? ParentBehavior.CreateTrailer();
+            Trailer.Url = strURL;
+          }
           // The name is fixed before the download so that the temp file path and the link name
           // agree.
           LinkCatched.Name = GetGoogleFLVName(false);
@@ -277,7 +287,7 @@ namespace AlriFen
 
             SystemEvents.OnArrangeAuthontication(wcCheck, myProxy);
             ParentBehavior.ArrangeWebClient(wcCheck);
-            wcCheck.DownloadFileAsync(new Uri(UrlToGet), GetGoogleFLVName(true));
+            wcCheck.DownloadFileAsync(new Uri(UrlToGet), tempPage = GetGoogleFLVName(true));
           }
           catch
           {
@@ -294,8 +304,8 @@ namespace AlriFen
     public override void Start(ITrailer t)
     {
       UrlToGet = t.Url;
-      LinkCatched.Name = GetGoogleFLVName(false);
       Trailer = (Trailer)t;
+      LinkCatched.Name = GetGoogleFLVName(false);
       if (t.Links.Count == 0)
         Start(t.Url);
       else
