@@ -3,8 +3,9 @@
 
 The program is pointed at it in Options > HTTP/FTP (proxy 127.0.0.1, this port); it then sends
 requests with absolute URLs ("GET http://www.apple.com/trailers/index.html HTTP/1.1"), which are
-dispatched by host to a site module. Plain requests are dispatched by their Host header. Every
-answer is computed from catalogue.json and the request. Run: python3 server.py [port] (default 3128).
+dispatched by host to a site module (a POST to its post()). Plain requests are dispatched by their
+Host header. Every answer is computed from catalogue.json and the request. Run: python3 server.py
+[port] (default 3128).
 """
 import json
 import os
@@ -14,10 +15,11 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs
 
 import apple
+import healthseeker
 from media import Blob
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-SITES = [apple]
+SITES = [apple, healthseeker]
 
 def load_catalogue():
     with open(os.path.join(HERE, "catalogue.json"), encoding="utf-8") as f:
@@ -27,7 +29,7 @@ def load_catalogue():
 class Handler(BaseHTTPRequestHandler):
     server_version = "StandIn/1.0"
 
-    def answer(self, head_only):
+    def answer(self, head_only, posted=None):
         url = urlsplit(self.path)
         host = (url.hostname or self.headers.get("Host", "").split(":")[0]).lower()
         path = url.path or "/"
@@ -35,7 +37,10 @@ class Handler(BaseHTTPRequestHandler):
         result = None
         for site in SITES:
             if host in site.HOSTS:
-                result = site.handle(load_catalogue(), host, path, query)
+                if posted is None:
+                    result = site.handle(load_catalogue(), host, path, query)
+                elif hasattr(site, "post"):
+                    result = site.post(host, path, self.headers, posted)
                 break
         if result is None:
             result = (404, "text/html", b"<html><body>Not found</body></html>")
@@ -84,6 +89,10 @@ class Handler(BaseHTTPRequestHandler):
 
     def do_HEAD(self):
         self.answer(True)
+
+    def do_POST(self):
+        """The posted body goes to the site's post(), for the sites that have one (a web service)."""
+        self.answer(False, self.rfile.read(int(self.headers.get("Content-Length", 0))))
 
     def log_message(self, fmt, *args):
         sys.stderr.write("%s\n" % (fmt % args))
