@@ -19,7 +19,7 @@ namespace AlriFen.Tests
     /// <summary>
     /// The Health Seeker extension created as Program's plug-in scan creates it, its static
     /// constructor hooking the program's events and reading HealthSeeking.xml from the working
-    /// folder. Each test runs in its own process, in a new working folder, so the constructor
+    /// folder. Each test runs in its own process, in an emptied working folder, so the constructor
     /// runs once per test; the web service is reached through the proxy of the HTTP/FTP settings,
     /// as Program joins them.
     /// </summary>
@@ -29,12 +29,15 @@ namespace AlriFen.Tests
         private const string Log = "HealthSeeking.xml";
 
         /// <summary>
-        /// A new working folder, with a log of more than 150,000 bytes when large, then the
+        /// An empty working folder, with a log of more than 150,000 bytes when large, then the
         /// extension as the program loads it.
         /// </summary>
         private static void Load(bool large)
         {
-            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "alrifen-health-" + Guid.NewGuid().ToString("N"))).FullName;
+            string folder = Path.Combine(TestFolder.Path, "HealthSeeker");
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            Environment.CurrentDirectory = Directory.CreateDirectory(folder).FullName;
             if (!LanguageDictionary.Instance.ContainsKey("en-US"))
             {
                 LanguageDictionary.Instance["en-US"] = new Language();
