@@ -4,7 +4,8 @@
 The program is pointed at it in Options > HTTP/FTP (proxy 127.0.0.1, this port); it then sends
 requests with absolute URLs ("GET http://www.apple.com/trailers/index.html HTTP/1.1"), which are
 dispatched by host to a site module. Plain requests are dispatched by their Host header. Every
-answer is computed from catalogue.json and the request. Run: python3 server.py [port] (default 3128).
+answer is computed from catalogue.json and the request, or read from the update folder (updates.py).
+Run: python3 server.py [port] [update folder] (default 3128 and stubs/web/updates/).
 """
 import json
 import os
@@ -14,10 +15,11 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs
 
 import apple
+import updates
 from media import Blob
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-SITES = [apple]
+SITES = [apple, updates]
 
 def load_catalogue():
     with open(os.path.join(HERE, "catalogue.json"), encoding="utf-8") as f:
@@ -91,6 +93,8 @@ class Handler(BaseHTTPRequestHandler):
 
 def main():
     port = int(sys.argv[1]) if len(sys.argv) > 1 else 3128
+    if len(sys.argv) > 2:
+        updates.FOLDER = sys.argv[2]
     server = ThreadingHTTPServer(("127.0.0.1", port), Handler)
     print("stand-in sites on 127.0.0.1:%d" % server.server_address[1], flush=True)
     server.serve_forever()

@@ -1,0 +1,10 @@
+namespace AlriFen.Extension.Update.Properties {
+    
+    
+    internal sealed partial class Settings {
+        
+        public Settings() {
+            global::AlriFen.DUSystem.SystemUtility.SaveDefaultValues(this);
+        }
+    }
+}
