@@ -405,6 +405,8 @@ namespace AlriFen
 			// The handler is attached to a static event, so it stays subscribed for as long as the
 			// event holds it. It only reacts when the sender is an IMDBBehaviour.
 			AlriFen.Events.BehaviourEvents.LinkAckquiredFromExtractor += new LinkAckquiredFromExtractorEventHandler(extractor_LinkAckquireCompletedEvent);
+			// The script indexes RSSFeeds with ExtraData, which the initializer above leaves unset.
+			this.ExtraData = (int)currentRSS;
 		}
 		/// <summary>
 		/// Gets the name of the movie folder.
@@ -772,9 +774,11 @@ namespace AlriFen
 		/// <returns></returns>
 		public override string AckquireLink(ITrailer t)
 		{
-			// The result of the URL overload is discarded. The link is delivered through the
-			// event.
-			this.AckquireLink(t.Url);
+			// The extractor keeps the trailer, whose container the link is reported with. The
+			// link is delivered through the event.
+			extractor  =  new IMDBLinkExtractor();
+			extractor.ParentBehavior  =  this;
+			extractor.Start(t);
 			return "";
 		}
 		/// <summary>

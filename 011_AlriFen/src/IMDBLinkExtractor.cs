@@ -25,6 +25,15 @@ namespace AlriFen
                 // The cache lookup uses the untrimmed address, and trl may be null; every use
                 // below checks for that.
                 Trailer trl = (Trailer )ParentBehavior.theCache.FindInCollection(strURL);
+                // The link is reported with this trailer; an unknown URL gets a new one of this
+                // behaviour, so the link reaches its download folder.
+                if (Trailer == null)
+                    Trailer = trl;
+                if (Trailer == null)
+                {
+                    Trailer = ParentBehavior.CreateTrailer();
+                    Trailer.Url = strURL;
+                }
 
                 int i;
                 if (strURL.Trim().Substring(0, 7) != "http://")
@@ -67,7 +76,7 @@ namespace AlriFen
 
                     frmIMDBLinks frm = new frmIMDBLinks(this);
 
-                    frm.Trailer = trl;
+                    frm.Trailer = (Trailer)Trailer;
 
                     // Addresses pointing at a specific trailer page skip the list address and
                     // start straight from that link.

@@ -6,6 +6,7 @@ requests with absolute URLs ("GET http://www.apple.com/trailers/index.html HTTP/
 dispatched by host to a site module. Plain requests are dispatched by their Host header. Every
 answer is computed from catalogue.json and the request. Run: python3 server.py [port] (default 3128).
 """
+import gzip
 import json
 import os
 import re
@@ -14,10 +15,11 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs
 
 import apple
+import imdb
 from media import Blob
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-SITES = [apple]
+SITES = [apple, imdb]
 
 def load_catalogue():
     with open(os.path.join(HERE, "catalogue.json"), encoding="utf-8") as f:
@@ -39,9 +41,13 @@ class Handler(BaseHTTPRequestHandler):
                 break
         if result is None:
             result = (404, "text/html", b"<html><body>Not found</body></html>")
-        status, ctype, body = result
+        status, ctype, body = result[:3]
         if isinstance(body, str):
             body = body.encode("utf-8")
+        # A fourth item "gzip" marks a page that is sent compressed when the request accepts it.
+        zipped = result[3:] == ("gzip",) and "gzip" in self.headers.get("Accept-Encoding", "")
+        if zipped:
+            body = gzip.compress(body)
         size = body.size if isinstance(body, Blob) else len(body)
         start, end = 0, size - 1
         rng = re.match(r"bytes=(\d*)-(\d*)$", self.headers.get("Range", "").strip())
@@ -61,6 +67,8 @@ class Handler(BaseHTTPRequestHandler):
         self.send_response(status)
         self.send_header("Content-Type", ctype)
         self.send_header("Accept-Ranges", "bytes")
+        if zipped:
+            self.send_header("Content-Encoding", "gzip")
         if status == 206:
             self.send_header("Content-Range", "bytes %d-%d/%d" % (start, end, size))
         self.send_header("Content-Length", str(end - start + 1 if size else 0))

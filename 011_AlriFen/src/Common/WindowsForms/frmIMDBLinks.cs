@@ -85,8 +85,8 @@ namespace AlriFen.Common.WindowsForms
         }
 
         /// <summary>
-        /// This is set only by a double-click or Enter with a video selected. cmdOk_Click closes
-        /// without it, so FormClosing marks that close as canceled.
+        /// This is set by OK, a double-click or Enter with a video selected. Any other close is
+        /// marked canceled by FormClosing.
         /// </summary>
         bool UserSelected
         {
@@ -289,18 +289,18 @@ namespace AlriFen.Common.WindowsForms
                                         if (!IfExistsInTheList(lstLinks, _uURL))
                                             lstLinks.Items.Add(_ls);
 
-                                        // Only the first pattern's results are stored on the
-                                        // trailer and cached. The other two add bare strings to
-                                        // the list only.
                                         AddToTrailerLinks(_ls);
                                     }
-                                    else if (i == 1)
+                                    else
                                     {
-                                        if (!IfExistsInTheList(lstLinks, match.Value.Replace("<PARAM NAME=\"src\" VALUE=\"", "").Replace("\"", "")))
-                                            lstLinks.Items.Add(match.Value.Replace("<PARAM NAME=\"src\" VALUE=\"", "").Replace("\"", ""));
+                                        // The QuickTime forms are listed and stored as links too,
+                                        // as the chosen item is read back as a LinkStruct.
+                                        string _mURL = i == 1 ? match.Value.Replace("<PARAM NAME=\"src\" VALUE=\"", "").Replace("\"", "") : match.Groups[1].Value.Replace("'", "");
+                                        LinkStruct _ls = new LinkStruct(_mURL, ((LinkStruct)lstPageLinks.SelectedItem).Name, ".mov", LanguageDictionary.Instance.GetStringTranslation("QuickTime Movie"), this.Trailer);
+                                        if (!IfExistsInTheList(lstLinks, _mURL))
+                                            lstLinks.Items.Add(_ls);
+                                        AddToTrailerLinks(_ls);
                                     }
-                                    else if (i == 2)
-                                        lstLinks.Items.Add(match.Groups[1].Value.Replace("'", ""));
                                 }
                                 break;
                             }
@@ -514,6 +514,7 @@ namespace AlriFen.Common.WindowsForms
 
         private void cmdOk_Click(object sender, EventArgs e)
         {
+            UserSelected = lstLinks.SelectedItem != null;
             this.Close();
         }
 
