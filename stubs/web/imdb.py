@@ -54,7 +54,7 @@ def section(clips, letter):
     """The titles with trailers whose name starts with the letter ("Other": with no letter)."""
     def first(c):
         return c["title"][0].upper() if c["title"][0].isalpha() else "Other"
-    rows = "".join("<dd><a href=\"/title/%s/trailers\">%s</a></dd>\n" % (tt(clips, c), label(c))
+    rows = "".join("<dd><a href=\"/title/%s/trailers/\">%s</a></dd>\n" % (tt(clips, c), label(c))
                    for c in sorted(clips, key=lambda c: c["title"]) if first(c) == letter)
     return page("Trailers: %s" % letter, "<dl>\n%s</dl>\n" % rows)
 
