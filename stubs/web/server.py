@@ -8,6 +8,7 @@ Host header. Every answer is computed from catalogue.json and the request, or re
 folder (updates.py). Run: python3 server.py [port] [update folder] (default 3128 and
 stubs/web/updates/).
 """
+import gzip
 import json
 import os
 import re
@@ -18,11 +19,12 @@ from urllib.parse import urlsplit, parse_qs
 import apple
 import channel9
 import healthseeker
+import imdb
 import updates
 from media import Blob
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-SITES = [apple, channel9, healthseeker, updates]
+SITES = [apple, channel9, healthseeker, imdb, updates]
 
 def load_catalogue():
     with open(os.path.join(HERE, "catalogue.json"), encoding="utf-8") as f:
@@ -47,9 +49,13 @@ class Handler(BaseHTTPRequestHandler):
                 break
         if result is None:
             result = (404, "text/html", b"<html><body>Not found</body></html>")
-        status, ctype, body = result
+        status, ctype, body = result[:3]
         if isinstance(body, str):
             body = body.encode("utf-8")
+        # A fourth item "gzip" marks a page that is sent compressed when the request accepts it.
+        zipped = result[3:] == ("gzip",) and "gzip" in self.headers.get("Accept-Encoding", "")
+        if zipped:
+            body = gzip.compress(body)
         size = body.size if isinstance(body, Blob) else len(body)
         start, end = 0, size - 1
         rng = re.match(r"bytes=(\d*)-(\d*)$", self.headers.get("Range", "").strip())
@@ -69,6 +75,8 @@ class Handler(BaseHTTPRequestHandler):
         self.send_response(status)
         self.send_header("Content-Type", ctype)
         self.send_header("Accept-Ranges", "bytes")
+        if zipped:
+            self.send_header("Content-Encoding", "gzip")
         if status == 206:
             self.send_header("Content-Range", "bytes %d-%d/%d" % (start, end, size))
         self.send_header("Content-Length", str(end - start + 1 if size else 0))
