@@ -211,10 +211,10 @@ namespace AlriFen
 			{
 				// The returned name must be the same one the download step stored, so it is
 				// derived from the exact URL GetRssFeedFileUrl builds. TOP_100 and SELECTED_VIDEOS
-				// page with "?page=N"; others with "&start=N*10", e.g. page 3 gives "&start=30".
+				// page with "&page=N" and "?page=N"; others with "&start=(N-1)*10", e.g. page 3 gives "&start=20".
 				return (currentRSS == RSS_TYPE.TOP_100 || currentRSS == RSS_TYPE.SELECTED_VIDEOS)
-				? FileSystem.ExtractFileName(IsWebPageSearch() ? (this.rssfeeds[(int)currentRSS] + "?page=" + this.CurrentPage.ToString(Utility.EnglishCulture)) : this.rssfeeds[(int)currentRSS], "/")
-				: FileSystem.ExtractFileName(IsWebPageSearch() ? (this.rssfeeds[(int)currentRSS] + "&start=" + (this.CurrentPage * 10).ToString(Utility.EnglishCulture)) : this.rssfeeds[(int)currentRSS], "/");
+				? FileSystem.ExtractFileName(IsWebPageSearch() ? (this.rssfeeds[(int)currentRSS] + (currentRSS == RSS_TYPE.TOP_100 ? "&page=" : "?page=") + this.CurrentPage.ToString(Utility.EnglishCulture)) : this.rssfeeds[(int)currentRSS], "/")
+				: FileSystem.ExtractFileName(IsWebPageSearch() ? (this.rssfeeds[(int)currentRSS] + "&start=" + ((this.CurrentPage - 1) * 10).ToString(Utility.EnglishCulture)) : this.rssfeeds[(int)currentRSS], "/");
 			}
 			else
 			{
@@ -253,13 +253,13 @@ namespace AlriFen
 			{
 				if (currentRSS == RSS_TYPE.TOP_100 || currentRSS == RSS_TYPE.SELECTED_VIDEOS)
 				{
-					return IsWebPageSearch() ? (this.rssfeeds[(int)currentRSS] + "?page=" + this.CurrentPage.ToString(Utility.EnglishCulture)) : (this.rssfeeds[(int)currentRSS]);
+					return IsWebPageSearch() ? (this.rssfeeds[(int)currentRSS] + (currentRSS == RSS_TYPE.TOP_100 ? "&page=" : "?page=") + this.CurrentPage.ToString(Utility.EnglishCulture)) : (this.rssfeeds[(int)currentRSS]);
 				}
 				else if (currentRSS == RSS_TYPE.RSS_MOVIE_TRAILERS)
 				{
 					return this.rssfeeds[(int)currentRSS];
 				}
-				return IsWebPageSearch() ? (this.rssfeeds[(int)currentRSS] + "&start=" + (this.CurrentPage * 10).ToString(Utility.EnglishCulture)) : (this.rssfeeds[(int)currentRSS]);
+				return IsWebPageSearch() ? (this.rssfeeds[(int)currentRSS] + "&start=" + ((this.CurrentPage - 1) * 10).ToString(Utility.EnglishCulture)) : (this.rssfeeds[(int)currentRSS]);
 
 			}
 			else
@@ -269,8 +269,8 @@ namespace AlriFen
 				{
 					return "http://video.google.com/videosearch?q=" + HttpUtility.UrlEncode(this.SearchString, Encoding.GetEncoding("UTF-8"));
 				}
-				// Ten results per page: page 2 gives "&start=20".
-				return "http://video.google.com/videosearch?q=" + HttpUtility.UrlEncode(this.SearchString, Encoding.GetEncoding("UTF-8")) + "&start=" + (this.CurrentPage * 10).ToString(Utility.EnglishCulture);
+				// Ten results per page: page 2 gives "&start=10".
+				return "http://video.google.com/videosearch?q=" + HttpUtility.UrlEncode(this.SearchString, Encoding.GetEncoding("UTF-8")) + "&start=" + ((this.CurrentPage - 1) * 10).ToString(Utility.EnglishCulture);
 			}
 		}
 

@@ -51,18 +51,16 @@ namespace AlriFen
                 // form's cancel state.
                 if (!canceled)
                 {
-                    // The path is computed again from the cache and the temp folder. If a cached
-                    // trailer name now applies, this can differ from the file the download was
-                    // saved to.
-                    if (File.Exists(GetGoogleFLVName(true)))
+                    // The page is read from the path it was saved to.
+                    if (File.Exists(tempPage))
                     {
                         //no way a flv movie will be bigger than 30 megs ... it is dangerous to read it to the memory then, and trim it by regExp
-                        if ((Extension.FileSystem.GetFileSize(GetGoogleFLVName(true)) > 30000000 &&
+                        if ((Extension.FileSystem.GetFileSize(tempPage) > 30000000 &&
                              System.Windows.Forms.MessageBox.Show(LanguageDictionary.Instance.GetStringTranslation("File size is bigger than 30MB, continue?"), "AlriFen", MessageBoxButtons.YesNo) == DialogResult.Yes) ||
-                            Extension.FileSystem.GetFileSize(GetGoogleFLVName(true)) < 30000000)
+                            Extension.FileSystem.GetFileSize(tempPage) < 30000000)
                         {
                             frm.lstLinks.Items.Clear();
-                            strData = File.ReadAllText(GetGoogleFLVName(true), Encoding.GetEncoding("UTF-8"));
+                            strData = File.ReadAllText(tempPage, Encoding.GetEncoding("UTF-8"));
 
                             Extension.LinkStruct[] links = null;
                             // The "Google" rule set turns the page text into links. Its results
@@ -124,8 +122,9 @@ namespace AlriFen
         public override void Start(Extension.ITrailer t)
         {
             UrlToGet = t.Url;
-            LinkCatched.Name = GetGoogleFLVName(false);
+            // The trailer is set first: the link is made from it when first read.
             this.Trailer = (AlriFen.Common.WindowsForms.Trailer)t;
+            LinkCatched.Name = GetGoogleFLVName(false);
             // A trailer with no links must be fetched. Otherwise its cached links are offered
             // directly.
             if (t.Links.Count == 0)
@@ -192,6 +191,14 @@ namespace AlriFen
                     }
                 }
 
+                // An unknown URL gets a new trailer of this behaviour, so the link reaches its
+                // download folder.
+                if (Trailer == null)
+                {
+                    Trailer = ParentBehavior.CreateTrailer();
+                    Trailer.Url = strURL;
+                }
+                LinkCatched.Trailer = Trailer;
                 LinkCatched.Name = GetGoogleFLVName(false);
                 // A direct download URL needs no page fetch; it becomes the link itself, and
                 // ".flv" is added when the name has no extension.
@@ -224,8 +231,9 @@ namespace AlriFen
 
                     SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetStringTranslation("Started getting link"), -1));
                     // The page is saved under the temp name, and CheckDownloadFileCompleted reads
-                    // it back from the same computed path.
-                    this.wcCheck.DownloadFileAsync(new System.Uri(UrlToGet), GetGoogleFLVName(true));
+                    // it back from the same path, kept in tempPage.
+                    tempPage = GetGoogleFLVName(true);
+                    this.wcCheck.DownloadFileAsync(new System.Uri(UrlToGet), tempPage);
                 }
                 catch
                 {
@@ -238,6 +246,8 @@ namespace AlriFen
             }
         }
 
+
+        private string tempPage;
 
         private string GetGoogleFLVName(bool getpath)
         {
