@@ -136,8 +136,8 @@ def captioned(clips, page):
 
 def ranking(clips):
     rows = "".join("<tr><td><div id=\"favicon\">%d</div><img src=\"%s\" width=\"80\" height=\"60\"></td><td align=\"left\">"
-                   "<a href=\"/url?docid=%s&amp;rank=%d\">%s</a><br>%s (%d views)</td></tr>         \n"
-                   % (i + 1, thumb_url(c), docid(c), i + 1, e(c["title"]), e(c["description"]), c["views"])
+                   "<a href=\"/url?docid=%s\">%s</a><br>%s (%d views)</td></tr>         \n"
+                   % (i + 1, thumb_url(c), docid(c), e(c["title"]), e(c["description"]), c["views"])
                    for i, c in enumerate(most_viewed(clips)[:100]))
     return ("<html><head><title>Top 100 - Google Video</title></head><body>\n<table class=\"ranking\">\n%s</table>\n"
             "</body></html>\n" % rows)

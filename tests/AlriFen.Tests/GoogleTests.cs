@@ -1,0 +1,225 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using AlriFen.Common.WindowsForms;
+using AlriFen.Events;
+using AlriFen.Extension;
+using AlriFen.Localization;
+using Xunit;
+
+namespace AlriFen.Tests
+{
+    /// <summary>
+    /// The Google behaviour as Program creates it, beside the real listing form: each page family
+    /// is read from a saved page through the Google script of Sites/AlriFen.xml, and a clip page
+    /// through GoogleLinkExtractor and frmVideoLinks. Like AppleTests, each test runs again in a
+    /// process started from the test folder.
+    /// </summary>
+    [Collection("Program state")]
+    public class GoogleTests
+    {
+        private static GoogleBehavior behavior;
+        private static frmListing listing;
+
+        public GoogleTests()
+        {
+            if (behavior != null || !TestFolder.IsStartupPath)
+                return;
+            Environment.CurrentDirectory = Application.StartupPath;
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "AddIns"));
+            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
+            {
+                LanguageDictionary.Instance["en-US"] = new Language();
+                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
+            }
+            listing = new frmListing();
+            AvailableExtentions.CurrentFrmListing = listing;
+            behavior = (GoogleBehavior)Activator.CreateInstance(typeof(GoogleBehavior));
+        }
+
+        private static PagingCompletedEventArgs Load(string page, int pageNumber, string sample)
+        {
+            behavior.CurrentPageTypeName = page;
+            behavior.CurrentPage = pageNumber;
+            File.Copy(Path.Combine(Application.StartupPath, "Data", "Google", sample),
+                behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()), true);
+            PagingCompletedEventArgs paging = null;
+            PagingCompletedEventHandler handler = delegate(object sender, PagingCompletedEventArgs e) { paging = e; };
+            BehaviourEvents.PagingCompleted += handler;
+            try
+            {
+                behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
+            }
+            finally
+            {
+                BehaviourEvents.PagingCompleted -= handler;
+            }
+            return paging;
+        }
+
+        private static ITrailer Item(int i)
+        {
+            return behavior.ParentCollection.Items[i];
+        }
+
+        private static LinkAckquiredFromBehaviourEventArgs AckquireLink(string url)
+        {
+            LinkAckquiredFromBehaviourEventArgs got = null;
+            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
+            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
+            try
+            {
+                behavior.AckquireLink(url);
+                for (DateTime end = DateTime.Now.AddSeconds(20); got == null && DateTime.Now < end; Thread.Sleep(20))
+                    Application.DoEvents();
+            }
+            finally
+            {
+                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
+            }
+            return got;
+        }
+
+        [Fact]
+        public void ACategoryStartsAtItsFirstResultAndListsItsSecondPage()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            behavior.CurrentPageTypeName = "COMEDY";
+            behavior.CurrentPage = 1;
+            Assert.Equal("http://video.google.com/videosearch?q=genre%3Acomedy&start=0", behavior.GetRssFeedFileUrl());
+            PagingCompletedEventArgs paging = Load("COMEDY", 2, "comedy2.html");
+            Assert.Equal("http://video.google.com/videosearch?q=genre%3Acomedy&start=10", behavior.GetRssFeedFileUrl());
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Karaoke Kings", Item(1).Name);
+            Assert.Equal("http://video.google.com/videohosted?docid=4008339845", Item(1).Url);
+            Assert.Equal("http://video.google.com/thumbnails/4008339845.png", Item(1).Image);
+            Assert.NotNull(behavior.theCache.FindInCollection(Item(0).Url));
+            Assert.Equal(new int[] { 11, 12, 12, 10 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
+        }
+
+        [Fact]
+        public void TheSelectedVideosReadTheirPagingFromTheirCell()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            PagingCompletedEventArgs paging = Load("SELECTED_VIDEOS", 3, "selected3.html");
+            Assert.Equal("http://video.google.com/videocaptioned?page=3", behavior.GetRssFeedFileUrl());
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Dog Days", Item(0).Name);
+            Assert.Equal(new int[] { 21, 23, 23 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count });
+        }
+
+        [Fact]
+        public void TheTop100ListsItsRowsFromItsOwnAddress()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            Assert.Null(Load("TOP_100", 1, "top100.html"));
+            Assert.Equal("http://video.google.com/videoranking?type=viewed&start=0&page=1", behavior.GetRssFeedFileUrl());
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Harbour Lights", Item(1).Name);
+            Assert.Equal("/url?docid=1440554510", Item(1).Url);
+            Assert.StartsWith("Two rival ferry captains", Item(1).Description);
+        }
+
+        [Fact]
+        public void TheMovieTrailersPageListsItsBlocks()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            Load("MOVIE_TRAILERS", 1, "movietrailers.html");
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Iron Meridian", Item(1).Name.Trim());
+            Assert.Equal("http://video.google.com/videohosted?docid=2324478041", Item(1).Url);
+            Assert.Equal("http://video.google.com/thumbnails/2324478041.png", Item(1).Image);
+        }
+
+        [Fact]
+        public void AFeedGivesItsClipsTheirVideoFiles()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            Load("RSS_COMEDY", 1, "comedy.rss");
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("The Long Recess", Item(1).Name);
+            Assert.Equal("http://video.google.com/videoplay?docid=3856514989", Item(1).Url);
+            Assert.Equal("Karin Holt", Item(1).Author);
+            Assert.Equal("http://video.google.com/thumbnails/3856514989.png", Item(1).Image);
+            Assert.Equal(3, Item(1).Links.Count);
+            Assert.Equal("http://vp.video.google.com/videodownload?docid=3856514989&fmt=mp4", Item(1).Links[1].Link);
+            Assert.Equal(".mp4", Item(1).Links[1].Ext);
+        }
+
+        [Fact]
+        public void TheSearchNodeKeepsTheListingsColumns()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            ITreeNode[] nodes = behavior.ArrangeToolbar();
+            TreeNode[] found = ((TreeNode)nodes[0]).Nodes.Find("NodeSearch", true);
+            Assert.Same(behavior, ((ITreeNode)found[0]).WebBehavior);
+            int columns = listing.Trailers_list.Columns.Count;
+            listing.TxtSearch.Text = "";
+
+            behavior.OnToolBarClick((ITreeNode)found[0]);
+
+            Assert.Equal("SEARCH", behavior.CurrentPageTypeName);
+            Assert.NotEqual(0, columns);
+            Assert.Equal(columns, listing.Trailers_list.Columns.Count);
+            listing.Hide();
+        }
+
+        [Fact]
+        public void AClipPageOffersItsLinksAndTheChosenOneIsReportedWithItsTrailer()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            // The page is saved under its address's name and read back from there, though its
+            // title would name it otherwise once it is saved.
+            File.Delete(Path.Combine(behavior.GetTempFolder(), "dog_days.html"));
+            string url = new Uri(Path.Combine(Application.StartupPath, "Data", "Google", "dog_days.html")).AbsoluteUri;
+            object[] offered = null;
+            System.Windows.Forms.Timer choose = new System.Windows.Forms.Timer();
+            choose.Interval = 50;
+            choose.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    frmVideoLinks links = f as frmVideoLinks;
+                    if (links == null)
+                        continue;
+                    choose.Stop();
+                    offered = new object[links.lstLinks.Items.Count];
+                    for (int i = 0; i < offered.Length; i++)
+                        offered[i] = ((LinkStruct)links.lstLinks.Items[i]).Type;
+                    links.lstLinks.SelectedIndex = 1;
+                    links.Close();
+                    return;
+                }
+            };
+            choose.Start();
+
+            LinkAckquiredFromBehaviourEventArgs got = AckquireLink(url);
+
+            Assert.Equal(new object[] { "Avi", "IPod", "Flash Video" }, offered);
+            Assert.Equal("http://vp.video.google.com/videodownload?docid=695142822&fmt=mp4", got.Link.Link);
+            Assert.EndsWith(".mp4", got.Link.Name);
+            Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
+            Assert.Equal(3, got.Trailer.Links.Count);
+        }
+
+        [Fact]
+        public void ADirectDownloadLinkIsReportedWithATrailer()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            string url = "http://vp.video.google.com/videodownload?docid=1&fmt=flv";
+            LinkAckquiredFromBehaviourEventArgs got = AckquireLink(url);
+            Assert.Equal(url, got.Link.Link);
+            Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
+        }
+    }
+}
