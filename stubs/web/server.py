@@ -14,10 +14,11 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs
 
 import apple
+import youtube
 from media import Blob
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-SITES = [apple]
+SITES = [apple, youtube]
 
 def load_catalogue():
     with open(os.path.join(HERE, "catalogue.json"), encoding="utf-8") as f:

@@ -76,7 +76,7 @@ namespace AlriFen.YouTubeBehavior
         public override bool CanYouManageThisLink(string _strURL)
         {
             _strURL = _strURL.Trim().ToLower().Replace(" ", "");
-            if ((_strURL.StartsWith("http://www.youtube.com") || _strURL.StartsWith("www.youtube.com")) || _strURL.StartsWith("youtube.com"))
+            if ((_strURL.StartsWith("http://www.youtube.com") || _strURL.StartsWith("www.youtube.com")) || _strURL.StartsWith("youtube.com") || _strURL.StartsWith("http://youtube.com"))
             {
                 return true;
             }

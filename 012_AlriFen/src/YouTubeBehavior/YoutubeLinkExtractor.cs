@@ -18,6 +18,10 @@ namespace AlriFen.YouTubeBehavior
 
     public class YoutubeLinkExtractor : LinkExtractor
     {
+        // The path the page is saved under; read back from it, as the name computed again after
+        // the download may differ (the page's title).
+        private string tempPage;
+
         #region Public methods
 
         /// <summary>
@@ -64,16 +68,16 @@ namespace AlriFen.YouTubeBehavior
                 // The flag blocks extraction even when the download itself completed.
                 if (!canceled)
                 {
-                    if (File.Exists(this.GetGoogleFLVName(true)))
+                    if (File.Exists(this.tempPage))
                     {
                         // Files over 30000000 bytes are read only if the user confirms, and
                         // smaller files are read without asking. A file of exactly 30000000 bytes
                         // passes neither test and is not read.
-                        if ((FileSystem.GetFileSize(this.GetGoogleFLVName(true)) > 30000000 &&
+                        if ((FileSystem.GetFileSize(this.tempPage) > 30000000 &&
                             MessageBox.Show("File size is bigger than 30MB, continue?", "AlriFen", MessageBoxButtons.YesNo) == DialogResult.Yes) ||
-                            FileSystem.GetFileSize(this.GetGoogleFLVName(true)) < 30000000)
+                            FileSystem.GetFileSize(this.tempPage) < 30000000)
                         {
-                            strSourceCode =  File.ReadAllText(this.GetGoogleFLVName(true), Encoding.GetEncoding("UTF-8"));
+                            strSourceCode =  File.ReadAllText(this.tempPage, Encoding.GetEncoding("UTF-8"));
                             LinkStruct[] ar = null;
                             // The "YouTube" script extension turns the saved page source into the
                             // list of links.
@@ -239,6 +243,13 @@ namespace AlriFen.YouTubeBehavior
                     this.Start((ITrailer)foundTrailer);
                     return;
                 }
+                // An unknown URL gets a new trailer of this behaviour, so its link reaches the
+                // behaviour's download folder.
+                if (this.Trailer == null)
+                {
+                    this.Trailer = this.ParentBehavior.CreateTrailer();
+                    this.Trailer.Url = strURL;
+                }
                 SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetStringTranslation("Started getting link"), -1));
                 this.lstLinks.Clear();
 
@@ -255,7 +266,7 @@ namespace AlriFen.YouTubeBehavior
                     SystemEvents.OnArrangeAuthontication(this.wcCheck, myProxy);
                     this.ParentBehavior.ArrangeWebClient(this.wcCheck);
                     // Trick for YT
-                    this.wcCheck.DownloadFileAsync(new Uri(this.ParentBehavior.GetSafeRssFeed(this.UrlToGet.Replace("http://youtube.com/?", "http://youtube.com/watch?"))), this.GetGoogleFLVName(true));
+                    this.wcCheck.DownloadFileAsync(new Uri(this.ParentBehavior.GetSafeRssFeed(this.UrlToGet.Replace("http://youtube.com/?", "http://youtube.com/watch?"))), this.tempPage = this.GetGoogleFLVName(true));
                 }
                 catch
                 {

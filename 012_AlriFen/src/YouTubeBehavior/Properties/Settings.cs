@@ -1,0 +1,10 @@
+namespace AlriFen.YouTubeBehavior.Properties {
+    
+    
+    internal sealed partial class Settings {
+        
+        public Settings() {
+            global::AlriFen.DUSystem.SystemUtility.SaveDefaultValues(this);
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using AlriFen.Common.WindowsForms;
+using AlriFen.Events;
+using AlriFen.Extension;
+using AlriFen.Localization;
+using AlriFen.YouTubeBehavior;
+using Xunit;
+
+namespace AlriFen.Tests
+{
+    /// <summary>
+    /// The YouTube behaviour as Program creates it, beside the real listing form: each page family
+    /// is read from a saved page through XMLExtentions and the YouTube script of Sites/AlriFen.xml,
+    /// and a watch page gives its video link. Each test runs again in a process started from the
+    /// test folder (see AppleTests).
+    /// </summary>
+    [Collection("Program state")]
+    public class YouTubeTests
+    {
+        private static YoutubeBehavior behavior;
+        private static frmListing listing;
+
+        public YouTubeTests()
+        {
+            if (behavior != null || !TestFolder.IsStartupPath)
+                return;
+            Environment.CurrentDirectory = Application.StartupPath;
+            foreach (string folder in new string[] { "AddIns", "Cache", "Temp" })
+                Directory.CreateDirectory(Path.Combine(Application.StartupPath, folder));
+            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
+            {
+                LanguageDictionary.Instance["en-US"] = new Language();
+                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
+            }
+            listing = new frmListing();
+            AvailableExtentions.CurrentFrmListing = listing;
+            behavior = (YoutubeBehavior)Activator.CreateInstance(typeof(YoutubeBehavior));
+        }
+
+        private static PagingCompletedEventArgs Load(string page, int pageNumber, string search, string sample)
+        {
+            behavior.CurrentPageTypeName = page;
+            behavior.CurrentPage = pageNumber;
+            behavior.SearchString = search;
+            File.Copy(Path.Combine(Application.StartupPath, "Data", "YouTube", sample),
+                behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()), true);
+            PagingCompletedEventArgs paging = null;
+            PagingCompletedEventHandler handler = delegate(object sender, PagingCompletedEventArgs e) { paging = e; };
+            BehaviourEvents.PagingCompleted += handler;
+            try
+            {
+                behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
+            }
+            finally
+            {
+                BehaviourEvents.PagingCompleted -= handler;
+            }
+            return paging;
+        }
+
+        private static ITrailer Item(int i)
+        {
+            return behavior.ParentCollection.Items[i];
+        }
+
+        [Fact]
+        public void ABrowsePageListsItsClipsAndItsPages()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            PagingCompletedEventArgs paging = Load("WEB_RECENTLY_ADDED", 2, "", "browse2.html");
+            Assert.EndsWith("http://www.youtube.com/browse?s=mr&p=2", behavior.GetRssFeedFileUrl());
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Karaoke & Kings", Item(1).Name);
+            Assert.Equal("http://www.youtube.com/watch?v=karaoke_kings", Item(1).Url);
+            Assert.Equal("http://img.youtube.com/vi/karaoke_kings/default.png", Item(1).Image);
+            Assert.Equal(new int[] { 1, 2, 40, 20 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
+        }
+
+        [Fact]
+        public void ASearchPageIsCountedInPagesOfTwenty()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            PagingCompletedEventArgs paging = Load("SEARCH", 2, "comedy", "search.html");
+            Assert.EndsWith("http://www.youtube.com/results?search_type=search_videos&search_query=comedy&search_sort=&search_category=0&page=2", behavior.GetRssFeedFileUrl());
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Mr. Pennywhistle", Item(0).Name);
+            Assert.Equal("http://www.youtube.com/watch?v=second_honeymoon", Item(1).Url);
+            Assert.Equal(new int[] { 1, 2, 40, 20 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
+        }
+
+        [Fact]
+        public void AnRssFeedIsFilledByTheScript()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            Assert.Null(Load("RECENTLY_ADDED", 1, "", "recently_added.rss"));
+            Assert.Equal(2, behavior.ParentCollection.Items.Count);
+            Assert.Equal("Iron Meridian", Item(1).Name);
+            Assert.Equal("http://youtube.com/?v=iron_meridian", Item(1).Url);
+            Assert.Equal("http://img.youtube.com/vi/harbour_lights/default.png", Item(0).Image);
+            Assert.Equal("Action and Adventure", Item(1).Category);
+        }
+
+        [Fact]
+        public void ToolbarNodesCarryTheBehaviourAndAClickListsThePage()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            ITreeNode[] nodes = behavior.ArrangeToolbar();
+            TreeNode[] found = ((TreeNode)nodes[0]).Nodes.Find("NodeDownloaded", true);
+            Assert.Same(behavior, ((ITreeNode)found[0]).WebBehavior);
+            ITrailer t = behavior.CreateTrailer();
+            t.Name = "Orbit Nine";
+            t.Url = "http://www.youtube.com/watch?v=orbit_nine";
+            behavior.DownloadedTrailers.Items.Clear();
+            behavior.DownloadedTrailers.Add(t);
+            listing.TxtSearch.Text = "";
+
+            behavior.OnToolBarClick((ITreeNode)found[0]);
+
+            Assert.Equal("DOWNLOADED", behavior.CurrentPageTypeName);
+            Assert.Equal("Orbit Nine", listing.Trailers_list.Items[0].Text);
+            listing.Hide();
+        }
+
+        [Fact]
+        public void AWatchPageOfAnUnknownClipGivesItsVideoWithATrailer()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            Assert.True(behavior.CanYouManageThisLink("http://youtube.com/?v=harbour_lights"));
+            string url = new Uri(Path.Combine(Application.StartupPath, "Data", "YouTube", "harbour_lights")).AbsoluteUri;
+            File.Delete(Path.Combine(behavior.GetTempFolder(), "harbour_lights"));
+            LinkAckquiredFromBehaviourEventArgs got = null;
+            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
+            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
+            try
+            {
+                behavior.AckquireLink(url);
+                for (DateTime end = DateTime.Now.AddSeconds(20); got == null && DateTime.Now < end; Thread.Sleep(20))
+                    Application.DoEvents();
+            }
+            finally
+            {
+                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
+            }
+            Assert.Equal("http://www.youtube.com/get_video?video_id=harbour_lights&l=92&t=ef33c88300653599", got.Link.Link);
+            Assert.Equal(".flv", got.Link.Ext);
+            Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
+        }
+    }
+}
