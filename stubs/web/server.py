@@ -15,10 +15,11 @@ from urllib.parse import urlsplit, parse_qs
 
 import apple
 import google
+import youtube
 from media import Blob
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-SITES = [apple, google]
+SITES = [apple, google, youtube]
 
 def load_catalogue():
     with open(os.path.join(HERE, "catalogue.json"), encoding="utf-8") as f:
