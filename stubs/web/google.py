@@ -17,8 +17,8 @@ SITE = "http://video.google.com"
 PAGE = 10
 # Catalogue genres under another name on this site.
 GENRES = {"Musical": "music", "Action and Adventure": "action"}
-# Clips whose video is on YouTube: slug -> watch-page id of the YouTube stand-in.
-YOUTUBE = {}
+# Clips whose video is on YouTube: their slugs, the watch-page ids of the YouTube stand-in.
+YOUTUBE = ("karaoke_kings", "orbit_nine")
 FORMATS = (("avi", "video/x-msvideo", 1.0), ("mp4", "video/mp4", 0.75), ("flv", "video/x-flv", 0.5))
 
 
@@ -31,7 +31,7 @@ def by_docid(clips, value):
 
 
 def youtube(c):
-    return "http://www.youtube.com/watch?v=" + YOUTUBE[c["slug"]] if c["slug"] in YOUTUBE else None
+    return "http://www.youtube.com/watch?v=" + c["slug"] if c["slug"] in YOUTUBE else None
 
 
 def thumb_url(c):

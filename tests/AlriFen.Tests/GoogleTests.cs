@@ -1,6 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using System.Threading;
 using System.Windows.Forms;
 using AlriFen.Common.WindowsForms;
@@ -64,14 +68,14 @@ namespace AlriFen.Tests
             return behavior.ParentCollection.Items[i];
         }
 
-        private static LinkAckquiredFromBehaviourEventArgs AckquireLink(string url)
+        private static LinkAckquiredFromBehaviourEventArgs Acquired(Action start)
         {
             LinkAckquiredFromBehaviourEventArgs got = null;
             LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
             BehaviourEvents.LinkAcquiredFromBehaviour += handler;
             try
             {
-                behavior.AckquireLink(url);
+                start();
                 for (DateTime end = DateTime.Now.AddSeconds(20); got == null && DateTime.Now < end; Thread.Sleep(20))
                     Application.DoEvents();
             }
@@ -94,7 +98,8 @@ namespace AlriFen.Tests
             Assert.Equal("http://video.google.com/videosearch?q=genre%3Acomedy&start=10", behavior.GetRssFeedFileUrl());
             Assert.Equal(2, behavior.ParentCollection.Items.Count);
             Assert.Equal("Karaoke Kings", Item(1).Name);
-            Assert.Equal("http://video.google.com/videohosted?docid=4008339845", Item(1).Url);
+            Assert.Equal("http://video.google.com/videohosted?docid=695142822", Item(0).Url);
+            Assert.Equal("http://www.youtube.com/watch?v=karaoke_kings", Item(1).Url);
             Assert.Equal("http://video.google.com/thumbnails/4008339845.png", Item(1).Image);
             Assert.NotNull(behavior.theCache.FindInCollection(Item(0).Url));
             Assert.Equal(new int[] { 11, 12, 12, 10 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
@@ -202,7 +207,7 @@ namespace AlriFen.Tests
             };
             choose.Start();
 
-            LinkAckquiredFromBehaviourEventArgs got = AckquireLink(url);
+            LinkAckquiredFromBehaviourEventArgs got = Acquired(delegate { behavior.AckquireLink(url); });
 
             Assert.Equal(new object[] { "Avi", "IPod", "Flash Video" }, offered);
             Assert.Equal("http://vp.video.google.com/videodownload?docid=695142822&fmt=mp4", got.Link.Link);
@@ -217,9 +222,47 @@ namespace AlriFen.Tests
             if (TestFolder.RanTestThere(GetType()))
                 return;
             string url = "http://vp.video.google.com/videodownload?docid=1&fmt=flv";
-            LinkAckquiredFromBehaviourEventArgs got = AckquireLink(url);
+            LinkAckquiredFromBehaviourEventArgs got = Acquired(delegate { behavior.AckquireLink(url); });
             Assert.Equal(url, got.Link.Link);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
+        }
+
+        [Fact]
+        public void AYouTubeClipIsHandedToTheYouTubeExtractor()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            // A one-request proxy answers with the YouTube stand-in's watch page.
+            TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            byte[] page = File.ReadAllBytes(Path.Combine(Application.StartupPath, "Data", "Google", "harbour_lights_watch.html"));
+            Task<string> asked = Task.Run(delegate
+            {
+                using (TcpClient client = proxy.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                    string request = reader.ReadLine();
+                    while (reader.ReadLine() != "") { }
+                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + page.Length + "\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(page, 0, page.Length);
+                    return request;
+                }
+            });
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)proxy.LocalEndpoint).Port);
+            ITrailer t = behavior.CreateTrailer();
+            t.Name = "Harbour Lights";
+            t.Url = "http://www.youtube.com/watch?v=harbour_lights";
+
+            LinkAckquiredFromBehaviourEventArgs got = Acquired(delegate { behavior.AckquireLink(t); });
+            proxy.Stop();
+
+            Assert.StartsWith("GET http://www.youtube.com/watch?v=harbour_lights ", asked.Result);
+            Assert.Equal("http://www.youtube.com/get_video?video_id=harbour_lights&l=92&t=ef33c88300653599", got.Link.Link);
+            Assert.Same(t, got.Trailer);
+            Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
+            Assert.NotNull(behavior.theCache.FindInCollection(got.Link.Link));
         }
     }
 }
