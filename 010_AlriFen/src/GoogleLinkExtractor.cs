@@ -167,9 +167,11 @@ namespace AlriFen
                     {
                         LinkCatched.Name += ((LinkStruct)(frm.lstLinks.SelectedItem)).Ext;
                     }
-                    // Unlike the download path, the selected struct replaces LinkCatched whole, so
-                    // the name built just above is not kept.
+                    // As on the download path, the selected struct replaces LinkCatched and keeps
+                    // the name built just above.
+                    string LinkCatchedName = LinkCatched.Name;
                     LinkCatched = (LinkStruct)(frm.lstLinks.SelectedItem);
+                    LinkCatched.Name = LinkCatchedName;
                 }
             BehaviourEvents.OnLinkAckquiredFromExtractor(ParentBehavior, new AsyncCompletedEventArgs(null, frm.Canceled, null));
             SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetTranslationFromKey("203"), -1));

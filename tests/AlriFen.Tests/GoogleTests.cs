@@ -68,8 +68,33 @@ namespace AlriFen.Tests
             return behavior.ParentCollection.Items[i];
         }
 
-        private static LinkAckquiredFromBehaviourEventArgs Acquired(Action start)
+        /// <summary>
+        /// Starts a link's acquisition and waits for the link; where frmVideoLinks opens, its types
+        /// go to offered and the second is chosen.
+        /// </summary>
+        private static LinkAckquiredFromBehaviourEventArgs Acquired(Action start, Action<object[]> offered = null)
         {
+            System.Windows.Forms.Timer choose = new System.Windows.Forms.Timer();
+            choose.Interval = 50;
+            choose.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    frmVideoLinks links = f as frmVideoLinks;
+                    if (links == null)
+                        continue;
+                    choose.Stop();
+                    object[] types = new object[links.lstLinks.Items.Count];
+                    for (int i = 0; i < types.Length; i++)
+                        types[i] = ((LinkStruct)links.lstLinks.Items[i]).Type;
+                    offered(types);
+                    links.lstLinks.SelectedIndex = 1;
+                    links.Close();
+                    return;
+                }
+            };
+            if (offered != null)
+                choose.Start();
             LinkAckquiredFromBehaviourEventArgs got = null;
             LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
             BehaviourEvents.LinkAcquiredFromBehaviour += handler;
@@ -156,6 +181,12 @@ namespace AlriFen.Tests
             Assert.Equal(3, Item(1).Links.Count);
             Assert.Equal("http://vp.video.google.com/videodownload?docid=3856514989&fmt=mp4", Item(1).Links[1].Link);
             Assert.Equal(".mp4", Item(1).Links[1].Ext);
+
+            // The feed's links are offered without the clip page, the download named after the clip.
+            ITrailer clip = Item(1);
+            LinkAckquiredFromBehaviourEventArgs got = Acquired(delegate { behavior.AckquireLink(clip); }, delegate(object[] types) { });
+            Assert.Equal("http://vp.video.google.com/videodownload?docid=3856514989&fmt=mp4", got.Link.Link);
+            Assert.Equal("The Long Recess.mp4", got.Link.Name);
         }
 
         [Fact]
@@ -187,27 +218,8 @@ namespace AlriFen.Tests
             File.Delete(Path.Combine(behavior.GetTempFolder(), "dog_days.html"));
             string url = new Uri(Path.Combine(Application.StartupPath, "Data", "Google", "dog_days.html")).AbsoluteUri;
             object[] offered = null;
-            System.Windows.Forms.Timer choose = new System.Windows.Forms.Timer();
-            choose.Interval = 50;
-            choose.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    frmVideoLinks links = f as frmVideoLinks;
-                    if (links == null)
-                        continue;
-                    choose.Stop();
-                    offered = new object[links.lstLinks.Items.Count];
-                    for (int i = 0; i < offered.Length; i++)
-                        offered[i] = ((LinkStruct)links.lstLinks.Items[i]).Type;
-                    links.lstLinks.SelectedIndex = 1;
-                    links.Close();
-                    return;
-                }
-            };
-            choose.Start();
 
-            LinkAckquiredFromBehaviourEventArgs got = Acquired(delegate { behavior.AckquireLink(url); });
+            LinkAckquiredFromBehaviourEventArgs got = Acquired(delegate { behavior.AckquireLink(url); }, delegate(object[] types) { offered = types; });
 
             Assert.Equal(new object[] { "Avi", "IPod", "Flash Video" }, offered);
             Assert.Equal("http://vp.video.google.com/videodownload?docid=695142822&fmt=mp4", got.Link.Link);
