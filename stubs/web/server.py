@@ -18,13 +18,15 @@ from urllib.parse import urlsplit, parse_qs
 
 import apple
 import channel9
+import google
 import healthseeker
 import imdb
 import updates
+import youtube
 from media import Blob
 
 HERE = os.path.dirname(os.path.abspath(__file__))
-SITES = [apple, channel9, healthseeker, imdb, updates]
+SITES = [apple, channel9, google, healthseeker, imdb, updates, youtube]
 
 def load_catalogue():
     with open(os.path.join(HERE, "catalogue.json"), encoding="utf-8") as f:
