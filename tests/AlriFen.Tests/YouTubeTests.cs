@@ -151,7 +151,7 @@ namespace AlriFen.Tests
                 BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
             }
             Assert.Equal("http://www.youtube.com/get_video?video_id=harbour_lights&l=92&t=ef33c88300653599", got.Link.Link);
-            Assert.Equal(".flv", got.Link.Ext);
+            Assert.Equal("harbour_lights.flv", got.Link.Name);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
         }
     }

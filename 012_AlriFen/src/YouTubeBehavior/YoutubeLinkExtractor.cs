@@ -134,6 +134,9 @@ namespace AlriFen.YouTubeBehavior
                 {
                     if (this.LinkCatched.Name.LastIndexOf(".flv") == -1 || this.LinkCatched.Name.LastIndexOf(".flv") != this.LinkCatched.Name.Length - (".flv").Length)
                         this.LinkCatched.Name += ".flv";
+                    // The chosen link is saved under the clip's name that Start found, not under
+                    // the link's label, so clips do not overwrite each other.
+                    ((LinkStruct)lstLinks[startWhich]).Name = this.LinkCatched.Name;
                     this.LinkCatched = (LinkStruct)lstLinks[startWhich];
                 }
                 catch
