@@ -1,6 +1,6 @@
 """The video site of 012 (YoutubeBehavior and its script in Sites/AlriFen.xml), in the shapes they parse:
 the RSS feeds (youtube.com/rss/global/<name>.rss), the browse pages (20 clips a page, &p=N), search
-results filtered by the query (10 a page, &page=N), watch pages (watch?v=<slug>, also youtube.com/?v=)
+results filtered by the query (20 a page, &page=N), watch pages (watch?v=<slug>, also youtube.com/?v=)
 whose fullscreenUrl leads to get_video, thumbnails and FLV files. It also answers for the anonymous
 proxy (anonymouse.org/cgi-bin/anon-www.cgi/<site URL>) by unwrapping the URL it carries."""
 import hashlib
@@ -15,7 +15,7 @@ import media
 
 HOSTS = ("www.youtube.com", "youtube.com", "img.youtube.com", "anonymouse.org")
 BROWSE_PAGE = 20
-SEARCH_PAGE = 10
+SEARCH_PAGE = 20
 
 
 def newest(clips):

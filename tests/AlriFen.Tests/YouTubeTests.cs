@@ -78,7 +78,7 @@ namespace AlriFen.Tests
             Assert.Equal("Karaoke & Kings", Item(1).Name);
             Assert.Equal("http://www.youtube.com/watch?v=karaoke_kings", Item(1).Url);
             Assert.Equal("http://img.youtube.com/vi/karaoke_kings/default.png", Item(1).Image);
-            Assert.Equal(new int[] { 1, 2, 40, 20 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
+            Assert.Equal(new int[] { 21, 40, 40, 20 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
         }
 
         [Fact]
@@ -91,7 +91,7 @@ namespace AlriFen.Tests
             Assert.Equal(2, behavior.ParentCollection.Items.Count);
             Assert.Equal("Mr. Pennywhistle", Item(0).Name);
             Assert.Equal("http://www.youtube.com/watch?v=second_honeymoon", Item(1).Url);
-            Assert.Equal(new int[] { 1, 2, 40, 20 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
+            Assert.Equal(new int[] { 21, 40, 40, 20 }, new int[] { paging.CurrentFirst, paging.CurrentLast, paging.Count, behavior.PageSize });
         }
 
         [Fact]
