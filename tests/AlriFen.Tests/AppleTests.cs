@@ -31,39 +31,13 @@ namespace AlriFen.Tests
         {
             if (behavior != null || !TestFolder.IsStartupPath)
                 return;
-            // The script compiler resolves its references from the current folder and writes to
-            // AddIns beside the start-up folder, as the program does.
-            Environment.CurrentDirectory = Application.StartupPath;
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "AddIns"));
-            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
-            {
-                LanguageDictionary.Instance["en-US"] = new Language();
-                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
-            }
-            listing = new frmListing();
-            AvailableExtentions.CurrentFrmListing = listing;
-            behavior = (AppleBehavior)Activator.CreateInstance(typeof(AppleBehavior));
+            behavior = Site.Open<AppleBehavior>();
+            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
         }
 
         private static PagingCompletedEventArgs Load(string page, int pageNumber, string search, string sample)
         {
-            behavior.CurrentPageTypeName = page;
-            behavior.CurrentPage = pageNumber;
-            behavior.SearchString = search;
-            File.Copy(Path.Combine(Application.StartupPath, "Data", "Apple", sample),
-                behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()), true);
-            PagingCompletedEventArgs paging = null;
-            PagingCompletedEventHandler handler = delegate(object sender, PagingCompletedEventArgs e) { paging = e; };
-            BehaviourEvents.PagingCompleted += handler;
-            try
-            {
-                behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
-            }
-            finally
-            {
-                BehaviourEvents.PagingCompleted -= handler;
-            }
-            return paging;
+            return Site.Load(behavior, page, pageNumber, search, Path.Combine("Apple", sample));
         }
 
         private static ITrailer Item(int i)

@@ -26,15 +26,7 @@ namespace AlriFen.Tests
         {
             if (behavior != null || !TestFolder.IsStartupPath)
                 return;
-            Environment.CurrentDirectory = Application.StartupPath;
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "AddIns"));
-            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
-            {
-                LanguageDictionary.Instance["en-US"] = new Language();
-                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
-            }
-            AvailableExtentions.CurrentFrmListing = new frmListing();
-            behavior = (Channel9Behavior)Activator.CreateInstance(typeof(Channel9Behavior));
+            behavior = Site.Open<Channel9Behavior>();
         }
 
         private static string Sample(string name)
@@ -70,21 +62,7 @@ namespace AlriFen.Tests
         {
             if (TestFolder.RanTestThere(GetType()))
                 return;
-            behavior.CurrentPageTypeName = "PODCASTS";
-            behavior.CurrentPage = 2;
-            File.Copy(Path.Combine(Application.StartupPath, "Data", "Channel9", "podcasts2.html"),
-                behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()), true);
-            PagingCompletedEventArgs paging = null;
-            PagingCompletedEventHandler handler = delegate(object sender, PagingCompletedEventArgs e) { paging = e; };
-            BehaviourEvents.PagingCompleted += handler;
-            try
-            {
-                behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
-            }
-            finally
-            {
-                BehaviourEvents.PagingCompleted -= handler;
-            }
+            PagingCompletedEventArgs paging = Site.Load(behavior, "PODCASTS", 2, "", Path.Combine("Channel9", "podcasts2.html"));
             Assert.Equal("http://channel9.msdn.com/Media/Podcasts/?Page=2", behavior.GetRssFeedFileUrl());
             Assert.Equal(3, behavior.ParentCollection.Items.Count);
             ITrailer t = behavior.ParentCollection.Items[0];

@@ -31,36 +31,13 @@ namespace AlriFen.Tests
         {
             if (behavior != null || !TestFolder.IsStartupPath)
                 return;
-            Environment.CurrentDirectory = Application.StartupPath;
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "AddIns"));
-            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
-            {
-                LanguageDictionary.Instance["en-US"] = new Language();
-                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
-            }
-            listing = new frmListing();
-            AvailableExtentions.CurrentFrmListing = listing;
-            behavior = (GoogleBehavior)Activator.CreateInstance(typeof(GoogleBehavior));
+            behavior = Site.Open<GoogleBehavior>();
+            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
         }
 
         private static PagingCompletedEventArgs Load(string page, int pageNumber, string sample)
         {
-            behavior.CurrentPageTypeName = page;
-            behavior.CurrentPage = pageNumber;
-            File.Copy(Path.Combine(Application.StartupPath, "Data", "Google", sample),
-                behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()), true);
-            PagingCompletedEventArgs paging = null;
-            PagingCompletedEventHandler handler = delegate(object sender, PagingCompletedEventArgs e) { paging = e; };
-            BehaviourEvents.PagingCompleted += handler;
-            try
-            {
-                behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
-            }
-            finally
-            {
-                BehaviourEvents.PagingCompleted -= handler;
-            }
-            return paging;
+            return Site.Load(behavior, page, pageNumber, "", Path.Combine("Google", sample));
         }
 
         private static ITrailer Item(int i)

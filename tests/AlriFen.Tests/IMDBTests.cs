@@ -28,16 +28,8 @@ namespace AlriFen.Tests
         {
             if (behavior != null || !TestFolder.IsStartupPath)
                 return;
-            Environment.CurrentDirectory = Application.StartupPath;
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "AddIns"));
-            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
-            {
-                LanguageDictionary.Instance["en-US"] = new Language();
-                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
-            }
-            listing = new frmListing();
-            AvailableExtentions.CurrentFrmListing = listing;
-            behavior = (IMDBBehaviour)Activator.CreateInstance(typeof(IMDBBehaviour));
+            behavior = Site.Open<IMDBBehaviour>();
+            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
         }
 
         /// <summary>Writes the sample gzip-compressed to the path, as the site sends its pages.</summary>

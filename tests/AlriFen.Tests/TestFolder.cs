@@ -4,7 +4,12 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using System.ComponentModel;
 using System.Windows.Forms;
+using AlriFen.Common.WindowsForms;
+using AlriFen.Events;
+using AlriFen.Extension;
+using AlriFen.Localization;
 using Xunit;
 
 namespace AlriFen.Tests
@@ -58,6 +63,53 @@ namespace AlriFen.Tests
                 Assert.True(p.ExitCode == 0, output.Result + error.Result);
             }
             return true;
+        }
+    }
+
+    /// <summary>
+    /// A site behaviour as Program creates it, beside the real listing form, in the test folder.
+    /// </summary>
+    internal static class Site
+    {
+        public static T Open<T>() where T : WebBehavior
+        {
+            // The script compiler resolves its references from the current folder and writes to
+            // AddIns beside the start-up folder, as the program does.
+            Environment.CurrentDirectory = Application.StartupPath;
+            foreach (string folder in new string[] { "AddIns", "Cache", "Temp" })
+                Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, folder));
+            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
+            {
+                LanguageDictionary.Instance["en-US"] = new Language();
+                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
+            }
+            AvailableExtentions.CurrentFrmListing = new frmListing();
+            return (T)Activator.CreateInstance(typeof(T));
+        }
+
+        /// <summary>
+        /// Reads the sample (under Data/) as the behaviour's saved page of that list page and
+        /// returns the paging it reports, null when none.
+        /// </summary>
+        public static PagingCompletedEventArgs Load(WebBehavior behavior, string page, int pageNumber, string search, string sample)
+        {
+            behavior.CurrentPageTypeName = page;
+            behavior.CurrentPage = pageNumber;
+            behavior.SearchString = search;
+            File.Copy(System.IO.Path.Combine(Application.StartupPath, "Data", sample),
+                behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()), true);
+            PagingCompletedEventArgs paging = null;
+            PagingCompletedEventHandler handler = delegate(object sender, PagingCompletedEventArgs e) { paging = e; };
+            BehaviourEvents.PagingCompleted += handler;
+            try
+            {
+                behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
+            }
+            finally
+            {
+                BehaviourEvents.PagingCompleted -= handler;
+            }
+            return paging;
         }
     }
 }

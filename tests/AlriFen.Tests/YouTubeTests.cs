@@ -28,38 +28,13 @@ namespace AlriFen.Tests
         {
             if (behavior != null || !TestFolder.IsStartupPath)
                 return;
-            Environment.CurrentDirectory = Application.StartupPath;
-            foreach (string folder in new string[] { "AddIns", "Cache", "Temp" })
-                Directory.CreateDirectory(Path.Combine(Application.StartupPath, folder));
-            if (!LanguageDictionary.Instance.ContainsKey("en-US"))
-            {
-                LanguageDictionary.Instance["en-US"] = new Language();
-                LanguageDictionary.Instance.CurrentLanguage = LanguageDictionary.Instance["en-US"];
-            }
-            listing = new frmListing();
-            AvailableExtentions.CurrentFrmListing = listing;
-            behavior = (YoutubeBehavior)Activator.CreateInstance(typeof(YoutubeBehavior));
+            behavior = Site.Open<YoutubeBehavior>();
+            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
         }
 
         private static PagingCompletedEventArgs Load(string page, int pageNumber, string search, string sample)
         {
-            behavior.CurrentPageTypeName = page;
-            behavior.CurrentPage = pageNumber;
-            behavior.SearchString = search;
-            File.Copy(Path.Combine(Application.StartupPath, "Data", "YouTube", sample),
-                behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()), true);
-            PagingCompletedEventArgs paging = null;
-            PagingCompletedEventHandler handler = delegate(object sender, PagingCompletedEventArgs e) { paging = e; };
-            BehaviourEvents.PagingCompleted += handler;
-            try
-            {
-                behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
-            }
-            finally
-            {
-                BehaviourEvents.PagingCompleted -= handler;
-            }
-            return paging;
+            return Site.Load(behavior, page, pageNumber, search, Path.Combine("YouTube", sample));
         }
 
         private static ITrailer Item(int i)
