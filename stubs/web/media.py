@@ -25,10 +25,11 @@ def poster_png(colour, width=134, height=193):
             + chunk(b"IDAT", zlib.compress(raw)) + chunk(b"IEND", b""))
 
 
-def video(name, size):
-    """A QuickTime-shaped file of `size` bytes: an ftyp atom, then an mdat atom of bytes that
-    follow from the file name, so any range can be computed alone."""
-    head = struct.pack(">I", 20) + b"ftypqt  " + b"\0\0\0\0qt  " + struct.pack(">I", max(size - 20, 8)) + b"mdat"
+def video(name, size, head=None):
+    """A file of `size` bytes: the head (by default a QuickTime ftyp atom and mdat atom header),
+    then bytes that follow from the file name, so any range can be computed alone."""
+    if head is None:
+        head = struct.pack(">I", 20) + b"ftypqt  " + b"\0\0\0\0qt  " + struct.pack(">I", max(size - 20, 8)) + b"mdat"
     seed = zlib.crc32(name.encode("utf-8")) & 0xff
     period = bytes((i * 31 + seed) & 0xff for i in range(256))
 

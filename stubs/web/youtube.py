@@ -7,7 +7,6 @@ import hashlib
 import html
 import re
 import struct
-import zlib
 from datetime import datetime, timedelta
 from urllib.parse import quote_plus
 
@@ -71,20 +70,7 @@ def token(c):
 
 def flv(name, size):
     """An FLV-shaped file of `size` bytes: the FLV header, then bytes that follow from the name."""
-    head = b"FLV\x01\x05" + struct.pack(">I", 9) + b"\0\0\0\0"
-    seed = zlib.crc32(name.encode("utf-8")) & 0xff
-    period = bytes((i * 37 + seed) & 0xff for i in range(256))
-
-    def read(offset, count):
-        out = bytearray(head[offset:offset + count])
-        pos, end = max(offset, len(head)), offset + count
-        while pos < end:
-            i = (pos - len(head)) % 256
-            piece = period[i:i + (end - pos)]
-            out += piece
-            pos += len(piece)
-        return bytes(out)
-    return media.Blob(size, read)
+    return media.video(name, size, b"FLV\x01\x05" + struct.pack(">I", 9) + b"\0\0\0\0")
 
 
 def rss(name, clips):
