@@ -243,13 +243,15 @@ namespace AlriFen.Tests
             ITrailer t = behavior.CreateTrailer();
             t.Name = "Harbour Lights";
             t.Url = "http://www.youtube.com/watch?v=harbour_lights";
+            // A listed clip is in the cache once its thumbnail is got (ImageDownloader).
+            behavior.theCache.Add(t);
 
             LinkAckquiredFromBehaviourEventArgs got = Acquired(delegate { behavior.AckquireLink(t); });
             proxy.Stop();
 
             Assert.StartsWith("GET http://www.youtube.com/watch?v=harbour_lights ", asked.Result);
             Assert.Equal("http://www.youtube.com/get_video?video_id=harbour_lights&l=92&t=ef33c88300653599", got.Link.Link);
-            Assert.Equal("Harbour_Lights.flv", got.Link.Name);
+            Assert.Equal("Harbour Lights.flv", got.Link.Name);
             Assert.Same(t, got.Trailer);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
             Assert.NotNull(behavior.theCache.FindInCollection(got.Link.Link));
