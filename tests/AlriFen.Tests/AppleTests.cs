@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using AlriFen.Common.WindowsForms;
@@ -22,27 +21,11 @@ namespace AlriFen.Tests
     /// is the host's own: so each test runs again in a process started from the test folder.
     /// </summary>
     [Collection("Program state")]
-    public class AppleTests
+    public class AppleTests : SiteTests<AppleBehavior>
     {
-        private static AppleBehavior behavior;
-        private static frmListing listing;
-
-        public AppleTests()
-        {
-            if (behavior != null || !TestFolder.IsStartupPath)
-                return;
-            behavior = Site.Open<AppleBehavior>();
-            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
-        }
-
         private static PagingCompletedEventArgs Load(string page, int pageNumber, string search, string sample)
         {
             return Site.Load(behavior, page, pageNumber, search, Path.Combine("Apple", sample));
-        }
-
-        private static ITrailer Item(int i)
-        {
-            return behavior.ParentCollection.Items[i];
         }
 
         [Fact]
@@ -150,17 +133,7 @@ namespace AlriFen.Tests
             if (TestFolder.RanTestThere(GetType()))
                 return;
             string url = "http://movies.apple.com/movies/fox/unknown/unknown-tlr1_h480p.mov";
-            LinkAckquiredFromBehaviourEventArgs got = null;
-            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
-            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
-            try
-            {
-                behavior.AckquireLink(url);
-            }
-            finally
-            {
-                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
-            }
+            LinkAckquiredFromBehaviourEventArgs got = Site.Acquire(delegate { behavior.AckquireLink(url); });
             Assert.Equal(url, got.Link.Link);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
         }
@@ -178,8 +151,7 @@ namespace AlriFen.Tests
                 f.txtURLToGet.Text = new Uri(Path.Combine(Application.StartupPath, "Data", "Apple", "harbour_lights")).AbsoluteUri + "/";
                 ListBox links = (ListBox)f.Controls.Find("lstLinks", true)[0];
                 f.Start();
-                for (DateTime end = DateTime.Now.AddSeconds(20); links.Items.Count == 0 && DateTime.Now < end; Thread.Sleep(20))
-                    Application.DoEvents();
+                Site.WaitFor(() => links.Items.Count != 0);
 
                 object[] movies = new object[links.Items.Count];
                 links.Items.CopyTo(movies, 0);

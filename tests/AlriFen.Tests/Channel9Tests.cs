@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using AlriFen.Common.WindowsForms;
 using AlriFen.Events;
@@ -18,43 +17,11 @@ namespace AlriFen.Tests
     /// started from the test folder (see AppleTests).
     /// </summary>
     [Collection("Program state")]
-    public class Channel9Tests
+    public class Channel9Tests : SiteTests<Channel9Behavior>
     {
-        private static Channel9Behavior behavior;
-
-        public Channel9Tests()
-        {
-            if (behavior != null || !TestFolder.IsStartupPath)
-                return;
-            behavior = Site.Open<Channel9Behavior>();
-        }
-
         private static string Sample(string name)
         {
             return new Uri(Path.Combine(Application.StartupPath, "Data", "Channel9", name)).AbsoluteUri;
-        }
-
-        /// <summary>
-        /// The link the behaviour reports for the clip, pumping messages while the page loads (the
-        /// link form, if any, opens in this thread).
-        /// </summary>
-        private static LinkAckquiredFromBehaviourEventArgs Acquire(Func<string> start)
-        {
-            LinkAckquiredFromBehaviourEventArgs got = null;
-            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
-            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
-            try
-            {
-                start();
-                for (DateTime end = DateTime.Now.AddSeconds(20); got == null && DateTime.Now < end; Thread.Sleep(20))
-                    Application.DoEvents();
-            }
-            finally
-            {
-                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
-            }
-            Assert.NotNull(got);
-            return got;
         }
 
         [Fact]
@@ -81,7 +48,7 @@ namespace AlriFen.Tests
             // The temp page is saved under the URL's name, and would be looked for under the
             // page's title once it exists.
             File.Delete(Path.Combine(behavior.GetTempFolder(), "paper_moons"));
-            LinkAckquiredFromBehaviourEventArgs got = Acquire(delegate { return behavior.AckquireLink(Sample("paper_moons")); });
+            LinkAckquiredFromBehaviourEventArgs got = Site.Acquire(delegate { behavior.AckquireLink(Sample("paper_moons")); });
 
             Assert.Equal("http://channel9.msdn.com/Media/Files/paper_moons_h480p.wmv", got.Link.Link);
             Assert.Equal(".wmv", got.Link.Ext);
@@ -113,7 +80,7 @@ namespace AlriFen.Tests
                     }
             };
             chooser.Start();
-            LinkAckquiredFromBehaviourEventArgs got = Acquire(delegate { return behavior.AckquireLink(t); });
+            LinkAckquiredFromBehaviourEventArgs got = Site.Acquire(delegate { behavior.AckquireLink(t); });
             chooser.Dispose();
 
             Assert.Equal(2, listed);

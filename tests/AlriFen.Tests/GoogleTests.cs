@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
-using System.Threading;
 using System.Windows.Forms;
 using AlriFen.Common.WindowsForms;
 using AlriFen.Events;
@@ -22,27 +21,11 @@ namespace AlriFen.Tests
     /// process started from the test folder.
     /// </summary>
     [Collection("Program state")]
-    public class GoogleTests
+    public class GoogleTests : SiteTests<GoogleBehavior>
     {
-        private static GoogleBehavior behavior;
-        private static frmListing listing;
-
-        public GoogleTests()
-        {
-            if (behavior != null || !TestFolder.IsStartupPath)
-                return;
-            behavior = Site.Open<GoogleBehavior>();
-            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
-        }
-
         private static PagingCompletedEventArgs Load(string page, int pageNumber, string sample)
         {
             return Site.Load(behavior, page, pageNumber, "", Path.Combine("Google", sample));
-        }
-
-        private static ITrailer Item(int i)
-        {
-            return behavior.ParentCollection.Items[i];
         }
 
         /// <summary>
@@ -72,20 +55,7 @@ namespace AlriFen.Tests
             };
             if (offered != null)
                 choose.Start();
-            LinkAckquiredFromBehaviourEventArgs got = null;
-            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
-            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
-            try
-            {
-                start();
-                for (DateTime end = DateTime.Now.AddSeconds(20); got == null && DateTime.Now < end; Thread.Sleep(20))
-                    Application.DoEvents();
-            }
-            finally
-            {
-                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
-            }
-            return got;
+            return Site.Acquire(start);
         }
 
         [Fact]

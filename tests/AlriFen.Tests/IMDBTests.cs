@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
-using System.Threading;
 using System.Windows.Forms;
 using AlriFen.Common.WindowsForms;
 using AlriFen.Events;
@@ -19,18 +18,8 @@ namespace AlriFen.Tests
     /// test folder.
     /// </summary>
     [Collection("Program state")]
-    public class IMDBTests
+    public class IMDBTests : SiteTests<IMDBBehaviour>
     {
-        private static IMDBBehaviour behavior;
-        private static frmListing listing;
-
-        public IMDBTests()
-        {
-            if (behavior != null || !TestFolder.IsStartupPath)
-                return;
-            behavior = Site.Open<IMDBBehaviour>();
-            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
-        }
 
         /// <summary>Writes the sample gzip-compressed to the path, as the site sends its pages.</summary>
         private static string Gzip(string sample, string path)
@@ -50,17 +39,6 @@ namespace AlriFen.Tests
             behavior.CurrentPageTypeName = page;
             Gzip(sample, behavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(behavior.GetRssFile()));
             behavior.OnPageLoadCompleted(null, new AsyncCompletedEventArgs(null, false, null));
-        }
-
-        private static ITrailer Item(int i)
-        {
-            return behavior.ParentCollection.Items[i];
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
         }
 
         [Fact]
@@ -94,7 +72,7 @@ namespace AlriFen.Tests
             try
             {
                 behavior.GetImage(t);
-                WaitFor(() => got != null);
+                Site.WaitFor(() => got != null);
             }
             finally
             {
@@ -135,7 +113,7 @@ namespace AlriFen.Tests
                 ListBox pages = (ListBox)f.Controls.Find("lstPageLinks", true)[0];
                 f.txtURLToGet.Text = Gzip("trailers", Path.Combine(dir, "trailers"));
                 f.Start();
-                WaitFor(() => pages.Items.Count == 2);
+                Site.WaitFor(() => pages.Items.Count == 2);
                 Assert.Equal("http://www.imdb.com/rg/trailer/videos/title/tt0800002/vi1/player", ((LinkStruct)pages.Items[0]).Link);
                 Assert.Equal("Trailer (h320)", ((LinkStruct)pages.Items[1]).Name);
 
@@ -143,9 +121,9 @@ namespace AlriFen.Tests
                 ((LinkStruct)pages.Items[0]).Link = Gzip(Path.Combine("vi1", "player"), Path.Combine(dir, "vi1", "player"));
                 ((LinkStruct)pages.Items[1]).Link = Gzip(Path.Combine("vi2", "player"), Path.Combine(dir, "vi2", "player"));
                 pages.SelectedIndex = 0;
-                WaitFor(() => f.lstLinks.Items.Count == 1);
+                Site.WaitFor(() => f.lstLinks.Items.Count == 1);
                 pages.SelectedIndex = 1;
-                WaitFor(() => f.lstLinks.Items.Count == 2);
+                Site.WaitFor(() => f.lstLinks.Items.Count == 2);
                 Assert.Equal("http://video.imdb.com/flv/tt0800002/the_long_recess_h480p.flv", ((LinkStruct)f.lstLinks.Items[0]).Link);
                 LinkStruct mov = (LinkStruct)f.lstLinks.Items[1];
                 Assert.Equal(new string[] { "http://video.imdb.com/mov/tt0800002/the_long_recess_h320.mov", ".mov", "Trailer (h320)" }, new string[] { mov.Link, mov.Ext, mov.Name });
@@ -166,17 +144,7 @@ namespace AlriFen.Tests
                 return;
             ITrailer t = behavior.CreateTrailer();
             t.Url = "ftp://video.imdb.com/flv/tt0800002/the_long_recess_h480p.flv";
-            LinkAckquiredFromBehaviourEventArgs got = null;
-            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
-            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
-            try
-            {
-                behavior.AckquireLink(t);
-            }
-            finally
-            {
-                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
-            }
+            LinkAckquiredFromBehaviourEventArgs got = Site.Acquire(delegate { behavior.AckquireLink(t); });
             Assert.Same(t, got.Trailer);
             Assert.Equal(t.Url, got.Link.Link);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);

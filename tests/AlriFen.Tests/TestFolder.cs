@@ -3,6 +3,7 @@ using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -67,6 +68,29 @@ namespace AlriFen.Tests
     }
 
     /// <summary>
+    /// The tests of a site: its behaviour as Program creates it, once a class, beside the real
+    /// listing form, in the process started from the test folder.
+    /// </summary>
+    public abstract class SiteTests<T> where T : WebBehavior
+    {
+        protected static T behavior;
+        protected static frmListing listing;
+
+        protected SiteTests()
+        {
+            if (behavior != null || !TestFolder.IsStartupPath)
+                return;
+            behavior = Site.Open<T>();
+            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
+        }
+
+        protected static ITrailer Item(int i)
+        {
+            return behavior.ParentCollection.Items[i];
+        }
+    }
+
+    /// <summary>
     /// A site behaviour as Program creates it, beside the real listing form, in the test folder.
     /// </summary>
     internal static class Site
@@ -85,6 +109,37 @@ namespace AlriFen.Tests
             }
             AvailableExtentions.CurrentFrmListing = new frmListing();
             return (T)Activator.CreateInstance(typeof(T));
+        }
+
+        /// <summary>
+        /// Pumps the thread's messages (the page loads and link forms run on them) until done, for
+        /// at most 20 seconds.
+        /// </summary>
+        public static void WaitFor(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The link the behaviour reports once start has run, waiting while its page loads.
+        /// </summary>
+        public static LinkAckquiredFromBehaviourEventArgs Acquire(Action start)
+        {
+            LinkAckquiredFromBehaviourEventArgs got = null;
+            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
+            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
+            try
+            {
+                start();
+                WaitFor(() => got != null);
+            }
+            finally
+            {
+                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
+            }
+            Assert.NotNull(got);
+            return got;
         }
 
         /// <summary>

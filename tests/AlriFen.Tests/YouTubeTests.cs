@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using AlriFen.Common.WindowsForms;
 using AlriFen.Events;
@@ -19,27 +18,11 @@ namespace AlriFen.Tests
     /// test folder (see AppleTests).
     /// </summary>
     [Collection("Program state")]
-    public class YouTubeTests
+    public class YouTubeTests : SiteTests<YoutubeBehavior>
     {
-        private static YoutubeBehavior behavior;
-        private static frmListing listing;
-
-        public YouTubeTests()
-        {
-            if (behavior != null || !TestFolder.IsStartupPath)
-                return;
-            behavior = Site.Open<YoutubeBehavior>();
-            listing = (frmListing)AvailableExtentions.CurrentFrmListing;
-        }
-
         private static PagingCompletedEventArgs Load(string page, int pageNumber, string search, string sample)
         {
             return Site.Load(behavior, page, pageNumber, search, Path.Combine("YouTube", sample));
-        }
-
-        private static ITrailer Item(int i)
-        {
-            return behavior.ParentCollection.Items[i];
         }
 
         [Fact]
@@ -112,19 +95,7 @@ namespace AlriFen.Tests
             Assert.True(behavior.CanYouManageThisLink("http://youtube.com/?v=harbour_lights"));
             string url = new Uri(Path.Combine(Application.StartupPath, "Data", "YouTube", "harbour_lights")).AbsoluteUri;
             File.Delete(Path.Combine(behavior.GetTempFolder(), "harbour_lights"));
-            LinkAckquiredFromBehaviourEventArgs got = null;
-            LinkAckquiredFromBehaviourEventHandler handler = delegate(object sender, LinkAckquiredFromBehaviourEventArgs e) { got = e; };
-            BehaviourEvents.LinkAcquiredFromBehaviour += handler;
-            try
-            {
-                behavior.AckquireLink(url);
-                for (DateTime end = DateTime.Now.AddSeconds(20); got == null && DateTime.Now < end; Thread.Sleep(20))
-                    Application.DoEvents();
-            }
-            finally
-            {
-                BehaviourEvents.LinkAcquiredFromBehaviour -= handler;
-            }
+            LinkAckquiredFromBehaviourEventArgs got = Site.Acquire(delegate { behavior.AckquireLink(url); });
             Assert.Equal("http://www.youtube.com/get_video?video_id=harbour_lights&l=92&t=ef33c88300653599", got.Link.Link);
             Assert.Equal("harbour_lights.flv", got.Link.Name);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
