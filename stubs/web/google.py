@@ -3,7 +3,8 @@ the RSS feeds (videofeed), the result pages of the categories and of search (vid
 from start=N, the query's genre:/type: terms and words), the selected videos (videocaptioned, page=N),
 the top list (videoranking), the movie-trailers page, clip pages with their .avi/.mp4 download links
 and the player's .flv link, thumbnails and the video files. Clips named in YOUTUBE point at a watch
-page of the YouTube stand-in instead of a clip page."""
+page of the YouTube stand-in instead of a clip page; the top list and the movie-trailers page, whose
+rows the script reads only with a link to a clip page, leave them out."""
 import html
 import re
 import zlib
@@ -138,7 +139,7 @@ def ranking(clips):
     rows = "".join("<tr><td><div id=\"favicon\">%d</div><img src=\"%s\" width=\"80\" height=\"60\"></td><td align=\"left\">"
                    "<a href=\"/url?docid=%s\">%s</a><br>%s (%d views)</td></tr>         \n"
                    % (i + 1, thumb_url(c), docid(c), e(c["title"]), e(c["description"]), c["views"])
-                   for i, c in enumerate(most_viewed(clips)[:100]))
+                   for i, c in enumerate([c for c in most_viewed(clips) if not youtube(c)][:100]))
     return ("<html><head><title>Top 100 - Google Video</title></head><body>\n<table class=\"ranking\">\n%s</table>\n"
             "</body></html>\n" % rows)
 
