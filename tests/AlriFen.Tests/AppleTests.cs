@@ -110,21 +110,7 @@ namespace AlriFen.Tests
         {
             if (TestFolder.RanTestThere(GetType()))
                 return;
-            ITreeNode[] nodes = behavior.ArrangeToolbar();
-            TreeNode[] found = ((TreeNode)nodes[0]).Nodes.Find("NodeDownloaded", true);
-            Assert.Same(behavior, ((ITreeNode)found[0]).WebBehavior);
-            ITrailer t = behavior.CreateTrailer();
-            t.Name = "Harbour Lights";
-            t.Url = "http://www.apple.com/trailers/fox/harbour_lights/";
-            behavior.DownloadedTrailers.Items.Clear();
-            behavior.DownloadedTrailers.Add(t);
-            listing.TxtSearch.Text = "";
-
-            behavior.OnToolBarClick((ITreeNode)found[0]);
-
-            Assert.Equal("DOWNLOADED", behavior.CurrentPageTypeName);
-            Assert.Equal("Harbour Lights", listing.Trailers_list.Items[0].Text);
-            listing.Hide();
+            ClickOnDownloadedListsIt("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/");
         }
 
         [Fact]

@@ -88,6 +88,29 @@ namespace AlriFen.Tests
         {
             return behavior.ParentCollection.Items[i];
         }
+
+        /// <summary>
+        /// The toolbar's Downloaded node carries the behaviour, and a click on it lists the clip
+        /// downloaded under this name and URL.
+        /// </summary>
+        protected static void ClickOnDownloadedListsIt(string name, string url)
+        {
+            ITreeNode[] nodes = behavior.ArrangeToolbar();
+            TreeNode[] found = ((TreeNode)nodes[0]).Nodes.Find("NodeDownloaded", true);
+            Assert.Same(behavior, ((ITreeNode)found[0]).WebBehavior);
+            ITrailer t = behavior.CreateTrailer();
+            t.Name = name;
+            t.Url = url;
+            behavior.DownloadedTrailers.Items.Clear();
+            behavior.DownloadedTrailers.Add(t);
+            listing.TxtSearch.Text = "";
+
+            behavior.OnToolBarClick((ITreeNode)found[0]);
+
+            Assert.Equal("DOWNLOADED", behavior.CurrentPageTypeName);
+            Assert.Equal(name, listing.Trailers_list.Items[0].Text);
+            listing.Hide();
+        }
     }
 
     /// <summary>

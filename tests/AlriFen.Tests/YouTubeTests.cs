@@ -70,21 +70,7 @@ namespace AlriFen.Tests
         {
             if (TestFolder.RanTestThere(GetType()))
                 return;
-            ITreeNode[] nodes = behavior.ArrangeToolbar();
-            TreeNode[] found = ((TreeNode)nodes[0]).Nodes.Find("NodeDownloaded", true);
-            Assert.Same(behavior, ((ITreeNode)found[0]).WebBehavior);
-            ITrailer t = behavior.CreateTrailer();
-            t.Name = "Orbit Nine";
-            t.Url = "http://www.youtube.com/watch?v=orbit_nine";
-            behavior.DownloadedTrailers.Items.Clear();
-            behavior.DownloadedTrailers.Add(t);
-            listing.TxtSearch.Text = "";
-
-            behavior.OnToolBarClick((ITreeNode)found[0]);
-
-            Assert.Equal("DOWNLOADED", behavior.CurrentPageTypeName);
-            Assert.Equal("Orbit Nine", listing.Trailers_list.Items[0].Text);
-            listing.Hide();
+            ClickOnDownloadedListsIt("Orbit Nine", "http://www.youtube.com/watch?v=orbit_nine");
         }
 
         [Fact]
