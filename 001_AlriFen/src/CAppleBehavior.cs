@@ -320,12 +320,12 @@ namespace AlriFen
             }
             else
             {
-                // Pages 0 and 1 both map to start=0. Later pages use CurrentPage*10, so page 2
-                // gives start=20.
+                // Pages 0 and 1 both map to start=0. Later pages use (CurrentPage-1)*10, so page 2
+                // gives start=10.
                 if ((CurrentPage == 1 || CurrentPage == 0))
                     return "http://searchcgi.apple.com/cgi-bin/sp/nph-searchpre11.pl?q="+HttpUtility.UrlEncode(SearchString,System.Text.Encoding.GetEncoding("UTF-8"))+"&output=xml_no_dtd&client=default_frontend&site=us_trailers_only&lr=lang_en&sort=&access=p&oe=utf-8&filter=0&start=0";
                 else
-                    return "http://searchcgi.apple.com/cgi-bin/sp/nph-searchpre11.pl?q=" + HttpUtility.UrlEncode(SearchString, System.Text.Encoding.GetEncoding("UTF-8")) + "&output=xml_no_dtd&client=default_frontend&site=us_trailers_only&lr=lang_en&sort=&access=p&oe=utf-8&filter=0&start="+(CurrentPage*10);
+                    return "http://searchcgi.apple.com/cgi-bin/sp/nph-searchpre11.pl?q=" + HttpUtility.UrlEncode(SearchString, System.Text.Encoding.GetEncoding("UTF-8")) + "&output=xml_no_dtd&client=default_frontend&site=us_trailers_only&lr=lang_en&sort=&access=p&oe=utf-8&filter=0&start="+((CurrentPage-1)*10);
             }
         }
 
@@ -485,6 +485,10 @@ namespace AlriFen
                             catch
                             {
                             }
+                        }
+                        if (t != null)
+                        {
+                            ParentCollection.Add(t);
                         }
                     }
                     catch
