@@ -252,7 +252,7 @@ namespace AlriFen.Common.WindowsForms
                         wcCheck.DownloadFileCompleted += new AsyncCompletedEventHandler(CheckDownloadFileCompleted);
                         wcCheck.DownloadProgressChanged += new DownloadProgressChangedEventHandler(CheckDownloadProgressChanged);
                         SystemEvents.OnArrangeAuthontication(wcCheck, myProxy);
-                        if (!ImageUrl.Trim().StartsWith("http://"))
+                        if (!ImageUrl.Trim().StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !ImageUrl.Trim().StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                         {
                             ImageUrl = "http://video.google.com/" + ImageUrl;
                         }
@@ -282,9 +282,12 @@ namespace AlriFen.Common.WindowsForms
             }
             catch (Exception e)
             {
-                // Trailer and its Container must be non-null. Otherwise this handler throws too,
-                // and the completion event is never raised.
-                SystemEvents.OnErrorRaised(this, new ErrornousEventArgs(e, "Error When starting to download image :" + ImageUrl + "\n\n" + Trailer.Container.WebBehavior.UserFriendlyName + "\n\n" + Trailer.Container.CollectionGenerator + "\n\n" + Trailer.Container.CollectionLink + "\n\n" + Trailer.Container.CollectionTitle + "\n\n" + Trailer.Container.CollectionDescription));
+                // Trailer details are added to the message only when Trailer and its Container
+                // are non-null.
+                string details = "";
+                if (Trailer != null && Trailer.Container != null)
+                    details = "\n\n" + Trailer.Container.WebBehavior.UserFriendlyName + "\n\n" + Trailer.Container.CollectionGenerator + "\n\n" + Trailer.Container.CollectionLink + "\n\n" + Trailer.Container.CollectionTitle + "\n\n" + Trailer.Container.CollectionDescription;
+                SystemEvents.OnErrorRaised(this, new ErrornousEventArgs(e, "Error When starting to download image :" + ImageUrl + details));
                 downloadCompleted = true;
                 DisposeWebClient();
                 if (downloadCompleteHandlers != null)
@@ -302,8 +305,8 @@ namespace AlriFen.Common.WindowsForms
         private void OnImagesGotFromBehavior(object sender, ImageGotEventArgs e)
         {
             // Every downloader gets every ImageGot event, so only events for this item's Url are
-            // handled. e.trailer is dereferenced before the null check below.
-            if (e.trailer.Url != trailer.Url )
+            // handled. Events without a trailer, or a downloader without one, are ignored.
+            if (e.trailer == null || trailer == null || e.trailer.Url != trailer.Url )
                 return;
             if (e.trailer != null)
             {
