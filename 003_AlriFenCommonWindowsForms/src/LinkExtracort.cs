@@ -559,8 +559,9 @@ namespace AlriFen.Common.WindowsForms
             // The previously downloaded source file is removed before the new download.
             if (File.Exists(WebBehavior.GetSourceDir() + "/" + FileSystem.StablizeFileName(WebBehavior.GetRssFile())))//if we have already in the html file
             {//hard delete it to try to spare memory and also to investigate more errors in the future...
-                // An IOException, such as the file being held by another process, retries without
-                // a delay or limit; any other error gives up and the download is still attempted.
+                // An IOException, such as the file being held by another process, retries once;
+                // any other error or a second failure gives up and the download is still attempted.
+                bool retried = false;
                 while(true)
                     try
                     {
@@ -575,8 +576,11 @@ namespace AlriFen.Common.WindowsForms
                             CollectionLink + "\n\n" +
                             CollectionTitle + "\n\n" +
                             CollectionDescription));
-                        if (exc is IOException)
+                        if (exc is IOException && !retried)
+                        {
+                            retried = true;
                             continue;
+                        }
                         else
                             break;
                     }	
