@@ -354,8 +354,8 @@ namespace AlriFen.Common.WindowsForms
                 {
                     TrailerCollection ic = new TrailerCollection(this);//create a new one
 
-                    // A trailer whose fields miss but several of whose links match is added once
-                    // per matching link, so it can appear more than once in the results.
+                    // A trailer whose fields miss is added once if any of its links match, and the
+                    // remaining links are not checked.
                     foreach (Trailer t in tl.Items)//look at each item in the collection
                     {//if met by anything, add it
                         if (
@@ -372,9 +372,9 @@ namespace AlriFen.Common.WindowsForms
                         else
                             foreach (object tsl in t.Links)//lets try to search into links also
                                 if ((tsl is string) && (Localization.Utility.DoesStringContains(tsl.ToString(), searchString)))
-                                    ic.Items.Add(t);
+                                { ic.Items.Add(t); break; }
                                 else if ((tsl is LinkStruct) && ((Localization.Utility.DoesStringContains(((LinkStruct)tsl).Ext, searchString) || Localization.Utility.DoesStringContains(((LinkStruct)tsl).Link, searchString) || Localization.Utility.DoesStringContains(((LinkStruct)tsl).Name, searchString))))
-                                    ic.Items.Add(t);
+                                { ic.Items.Add(t); break; }
                     }
                     tl = ic;//assign the newly produced one
                 }

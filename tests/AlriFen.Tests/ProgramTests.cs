@@ -270,13 +270,21 @@ namespace AlriFen.Tests
         {
             if (TestFolder.RanTestThere(GetType()))
                 return;
-            frmListing listing = ShowCache(Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/"), Clip("Orbit Nine", "http://www.apple.com/trailers/universal/orbit_nine/"));
+            ITrailer lights = Clip("Harbour Lights", "http://www.apple.com/trailers/fox/harbour_lights/");
+            lights.Links.Add(new LinkStruct("http://movies.apple.com/movies/fox/harbour_lights/harbour_lights_h480p.mov", "", ".mov", "", lights));
+            lights.Links.Add(new LinkStruct("http://movies.apple.com/movies/fox/harbour_lights/harbour_lights_h320.mov", "", ".mov", "", lights));
+            frmListing listing = ShowCache(lights, Clip("Orbit Nine", "http://www.apple.com/trailers/universal/orbit_nine/"));
             listing.TxtSearch.Text = "orbit";
 
             listing.CmdSearch.PerformClick();
 
             Assert.Equal(1, listing.Trailers_list.Items.Count);
             Assert.Equal("Orbit Nine", listing.Trailers_list.Items[0].Text);
+
+            // A clip found only through its links is listed once, however many of them match.
+            listing.TxtSearch.Text = ".mov";
+            listing.CmdSearch.PerformClick();
+            Assert.Equal(1, listing.Trailers_list.Items.Count);
         }
 
         [Fact]
