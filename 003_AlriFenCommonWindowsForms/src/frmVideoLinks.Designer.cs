@@ -24,7 +24,7 @@ namespace AlriFen.Common.WindowsForms
 		#region Event Handlers
 		private void frmAppleLinks_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if(e.CloseReason == CloseReason.UserClosing)
+			if(e.CloseReason == CloseReason.UserClosing && !selectionMade)
 			{
 				Canceled = true;
 			}
@@ -36,6 +36,7 @@ namespace AlriFen.Common.WindowsForms
 		#endregion
 		#region Properties
 		public bool Canceled { get; set; }
+		private bool selectionMade;
 		#endregion
 		private void Form_OnKeyDown(object sender, KeyEventArgs e)
 		{
@@ -47,7 +48,7 @@ namespace AlriFen.Common.WindowsForms
 			}
 			if(e.KeyCode == Keys.Enter)
 			{
-				if(lstLinks.SelectedItem != null) Close();
+				if(lstLinks.SelectedItem != null) { selectionMade = true; Close(); }
 			}
 		}
 		#region Dispose
