@@ -11,7 +11,7 @@ namespace AlriFen.Extension
         /// </summary>
         public static string CombinePath(string _strFisrt, string _strSecond, string _strSep)
         {
-            if (!_strSecond.StartsWith(_strSep) && !_strFisrt.EndsWith(_strSep))
+            if (!_strSecond.StartsWith(_strFisrt) && !_strSecond.StartsWith(_strSep) && !_strFisrt.EndsWith(_strSep))
             {
                 _strSecond = _strSep + _strSecond;
             }
@@ -71,7 +71,7 @@ namespace AlriFen.Extension
         {
             if (fileSep == "")
             {
-                fileSep = "\"";
+                fileSep = "\\";
             }
             return strfileName.Substring(0, strfileName.LastIndexOf(fileSep) + 1);
         }
@@ -87,7 +87,7 @@ namespace AlriFen.Extension
             }
             if (fileSep == "")
             {
-                fileSep = "\"";
+                fileSep = "\\";
             }
             if (strfileName.Substring(strfileName.Length - 1, 1) == fileSep)
             {
@@ -108,7 +108,7 @@ namespace AlriFen.Extension
             }
             if (fileSep == "")
             {
-                fileSep = "\"";
+                fileSep = "\\";
             }
             if (strfileName.Substring(strfileName.Length - 1, 1) == fileSep)
             {
