@@ -81,7 +81,7 @@ namespace AlriFen.Extension
             // Only the name is wrapped in CDATA. Saved locations are joined with commas, so every
             // entry must be a string.
             return string.Format("<LinkStruct><Link>{0}</Link><Name><![CDATA[{1}]]></Name><Ext>{2}</Ext><Type>{3}</Type><SavedLocations>{4}</SavedLocations></LinkStruct>",
-                link, name, ext, type, string.Join(",", (string[])_SavedLocations.ToArray(typeof(string))));
+                System.Security.SecurityElement.Escape(link), name, ext, type, string.Join(",", (string[])_SavedLocations.ToArray(typeof(string))));
         }
 
         public ArrayList SavedLocations
