@@ -347,7 +347,7 @@ namespace AlriFen
         {
             if (e.Error == null && !e.Cancelled)
             {
-                if (CurrentRSS == RSS_TYPE.MOVIE_TRAILERS)
+                if (CurrentRSS == RSS_TYPE.MOVIE_TRAILERS || CurrentRSS == RSS_TYPE.RSS_MOVIE_TRAILERS)
                     GetFromTrailers();
                 else if (currentRSS == RSS_TYPE.SEARCH || IsWebPageSearch())
                     GetFromPage();
@@ -525,7 +525,7 @@ namespace AlriFen
         public override string AckquireLink(string url)
         {
             // Only one extractor is held at a time. Starting another before the first completes
-            // replaces the field that the completion handler reads.
+            // replaces the field.
             if (!url.Contains(@"&vidurl=http://www.youtube.com/"))
             {
                 extractor = new CGoogleLinkExtractor();
@@ -588,11 +588,13 @@ namespace AlriFen
 
         void extractor_LinkAckquireCompletedEvent(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            // Reads the result from the extractor field rather than from sender, then drops the
-            // reference.
-            if (OnLinkGot != null)
-                OnLinkGot(this, new LinkGotEventArgs(extractor.LinkCatched, extractor.DownloadFileName));
-            extractor = null;
+            // Reads the result from sender, then drops the reference if it is still the current
+            // extractor.
+            CLinkExtractor completed = sender as CLinkExtractor ?? extractor;
+            if (OnLinkGot != null && completed != null)
+                OnLinkGot(this, new LinkGotEventArgs(completed.LinkCatched, completed.DownloadFileName));
+            if (extractor == completed)
+                extractor = null;
         }
 
         public override void ArrangeWebClient(WebClient wcCheck)
