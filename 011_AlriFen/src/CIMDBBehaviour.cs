@@ -713,8 +713,8 @@ public class CIMDBBehaviour:CWebBehavior
                     return;
                 }
                 // Only one image download runs at a time. Starting a new one cancels and drops the
-                // previous client, and tmpfile is overwritten, so a completion from the old client
-                // would read the new file name.
+                // previous client, and tmpfile is overwritten; a completion from the old client is
+                // ignored.
                 DisposeWebClient();
                 wcCheck = new WebClient();
                 // The URL is turned into a file name of at most 150 characters, so it can serve as
@@ -759,6 +759,8 @@ public class CIMDBBehaviour:CWebBehavior
         /// </summary>
         private void CheckDownloadFileCompleted(Object sender, AsyncCompletedEventArgs e)
         {
+            if (sender != wcCheck)
+                return;
             DisposeWebClient();
             wcCheck = null;
             // Once the listing form's handle is gone, the result is dropped and OnImageGot is not
