@@ -99,7 +99,7 @@ namespace AlriFen
 
                     // generate trailer name
                     if (curTrailer != null)
-                        DownloadFileName = FileSystem.StablizeFileName(curTrailer.name + "_" + strLinkExt, 100);
+                        DownloadFileName = FileSystem.StablizeFileName(curTrailer.name + "_" + strLinkName + strLinkExt, 100);
                     else
                         DownloadFileName = strTrailerName;
 
