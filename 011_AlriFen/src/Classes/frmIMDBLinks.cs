@@ -252,10 +252,10 @@ namespace AlriFen.Classes
                         out_string = CommonFunctions.GZipDecompress(currentPath + "\\" + FileSystem.StablizeFileName(FileSystem.ExtractFileName(txtDirectGetLink.Text, "/")));
 
                         // If decompression yields nothing, the file is read as plain UTF-8 text
-                        // instead. That path is built from _strCurrentDownloadURL, which only
-                        // CheckMovie sets.
+                        // instead. That path is built from txtDirectGetLink.Text, the same file
+                        // as above.
                         if (String.IsNullOrEmpty(out_string))
-                            out_string = File.ReadAllText(currentPath + "\\" + FileSystem.StablizeFileName(FileSystem.ExtractFileName(_strCurrentDownloadURL, "/")), Encoding.GetEncoding("UTF-8"));
+                            out_string = File.ReadAllText(currentPath + "\\" + FileSystem.StablizeFileName(FileSystem.ExtractFileName(txtDirectGetLink.Text, "/")), Encoding.GetEncoding("UTF-8"));
                         // The patterns are tried in order, and the first one that has any match
                         // ends the loop at the break below, so later patterns are never used on
                         // that page.
@@ -297,14 +297,19 @@ namespace AlriFen.Classes
                                     {
                                         if (!IfExistsInTheList(lstLinks, m.Value.Replace("<PARAM NAME=\"src\" VALUE=\"", "").Replace("\"", "")))
                                         {
-                                            lstLinks.Items.Add(m.Value.Replace("<PARAM NAME=\"src\" VALUE=\"", "").Replace("\"", ""));
+                                            string src = m.Value.Replace("<PARAM NAME=\"src\" VALUE=\"", "").Replace("\"", "");
+                                            lstLinks.Items.Add(new LINK_STRUCT(src, src, ""));
                                         }
                                     }
                                     else if (j == 2)
                                     {
                                         // The capture group already stops before the closing
                                         // quote. Replace only removes any quote left inside it.
-                                        lstLinks.Items.Add(m.Groups[1].Value.Replace("'", ""));
+                                        string qtUrl = m.Groups[1].Value.Replace("'", "");
+                                        LINK_STRUCT qtLs = new LINK_STRUCT(qtUrl, qtUrl, "");
+                                        if (!IfExistsInTheList(lstLinks, qtUrl))
+                                            lstLinks.Items.Add(qtLs);
+                                        AddToTrailerLinks(qtLs);
                                     }
                                 }
                                 break;
