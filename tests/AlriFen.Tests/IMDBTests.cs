@@ -129,11 +129,23 @@ namespace AlriFen.Tests
                 Assert.Equal(new string[] { "http://video.imdb.com/mov/tt0800002/the_long_recess_h320.mov", ".mov", "Trailer (h320)" }, new string[] { mov.Link, mov.Ext, mov.Name });
                 Assert.Equal(2, f.Trailer.Links.Count);
 
-                // OK takes the chosen video.
+                // OK takes the chosen video, also after a download was cancelled.
                 f.Show();
+                f.FormCanceled = true;
                 f.lstLinks.SelectedIndex = 1;
                 ((Button)f.Controls.Find("cmdOk", true)[0]).PerformClick();
                 Assert.False(f.FormCanceled);
+            }
+
+            // A player page fetched directly, as for a trailers-screenplay address, lists its video
+            // with no page link chosen.
+            using (frmIMDBLinks f = new frmIMDBLinks(extractor))
+            {
+                f.Trailer = (Trailer)behavior.CreateTrailer();
+                f.txtDirectGetLink.Text = Gzip(Path.Combine("vi1", "player"), Path.Combine(dir, "direct", "player"));
+                f.StartWithDirectLink();
+                Site.WaitFor(() => f.lstLinks.Items.Count == 1);
+                Assert.Equal("http://video.imdb.com/flv/tt0800002/the_long_recess_h480p.flv", ((LinkStruct)f.lstLinks.Items[0]).Link);
             }
         }
 

@@ -100,6 +100,8 @@ namespace AlriFen.Common.WindowsForms
         {
             if (!UserSelected)
                 this.FormCanceled = true;
+            else
+                this.FormCanceled = false;
         }
 
         void DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
@@ -250,10 +252,10 @@ namespace AlriFen.Common.WindowsForms
                     if (File.Exists(newFName))
                     {
                         strPageContent = SystemUtility.GZipDecompress(newFName);
-                        // When decompression yields nothing, the file named after
-                        // _strCurrentDownloadURL is read as plain UTF-8 text.
+                        // When decompression yields nothing, the downloaded page file is read as
+                        // plain UTF-8 text.
                         if (string.IsNullOrEmpty(strPageContent))
-                            strPageContent = File.ReadAllText(tmpTrailerDir + "\\" + FileSystem.StablizeFileName(FileSystem.ExtractFileName(_strCurrentDownloadURL, "/")), Encoding.GetEncoding("UTF-8"));
+                            strPageContent = File.ReadAllText(newFName, Encoding.GetEncoding("UTF-8"));
 
 
                         // The patterns are tried in this order and the first one with any match
@@ -282,9 +284,9 @@ namespace AlriFen.Common.WindowsForms
                                         // parenthesis, semicolon and newline that the pattern
                                         // captures, then URL-decodes the rest.
                                         string _uURL = HttpUtility.UrlDecode(match.Value.Replace("so.addVariable(\"file\", \"", "").Replace("\");\n", ""));
-                                        // This needs a selected page link, whose Name labels the
-                                        // video.
-                                        LinkStruct _ls = new LinkStruct(_uURL, ((LinkStruct)lstPageLinks.SelectedItem).Name, ".flv", LanguageDictionary.Instance.GetStringTranslation("Flash Video"), this.Trailer);
+                                        // A selected page link's Name labels the video; without
+                                        // one the name is empty.
+                                        LinkStruct _ls = new LinkStruct(_uURL, lstPageLinks.SelectedItem != null ? ((LinkStruct)lstPageLinks.SelectedItem).Name : "", ".flv", LanguageDictionary.Instance.GetStringTranslation("Flash Video"), this.Trailer);
 
                                         if (!IfExistsInTheList(lstLinks, _uURL))
                                             lstLinks.Items.Add(_ls);
@@ -296,7 +298,7 @@ namespace AlriFen.Common.WindowsForms
                                         // The QuickTime forms are listed and stored as links too,
                                         // as the chosen item is read back as a LinkStruct.
                                         string _mURL = i == 1 ? match.Value.Replace("<PARAM NAME=\"src\" VALUE=\"", "").Replace("\"", "") : match.Groups[1].Value.Replace("'", "");
-                                        LinkStruct _ls = new LinkStruct(_mURL, ((LinkStruct)lstPageLinks.SelectedItem).Name, ".mov", LanguageDictionary.Instance.GetStringTranslation("QuickTime Movie"), this.Trailer);
+                                        LinkStruct _ls = new LinkStruct(_mURL, lstPageLinks.SelectedItem != null ? ((LinkStruct)lstPageLinks.SelectedItem).Name : "", ".mov", LanguageDictionary.Instance.GetStringTranslation("QuickTime Movie"), this.Trailer);
                                         if (!IfExistsInTheList(lstLinks, _mURL))
                                             lstLinks.Items.Add(_ls);
                                         AddToTrailerLinks(_ls);
