@@ -906,11 +906,16 @@ namespace AlriFen
 		{
 			// The client is released as soon as any download ends, whether it completed, failed or
 			// was cancelled.
+			if(sender != wcCheck)
+			{
+				((WebClient)sender).Dispose();
+				return;
+			}
 			DisposeWebClient();
 			wcCheck  =  null;
 			// The listing form may already be closed. Without a handle, no item is parsed and no
-			// ImageGot is raised.
-			if(((Form)AvailableExtentions.CurrentFrmListing).IsHandleCreated)
+			// ImageGot is raised. The same holds for a failed or cancelled download.
+			if(e.Error == null && !e.Cancelled && ((Form)AvailableExtentions.CurrentFrmListing).IsHandleCreated)
 			{
                 // The downloaded file's path is passed to the configured item parser. The result
                 // is also added to the collection and the cache.
