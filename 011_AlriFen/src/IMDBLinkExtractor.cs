@@ -36,7 +36,7 @@ namespace AlriFen
                 }
 
                 int i;
-                if (strURL.Trim().Substring(0, 7) != "http://")
+                if (!strURL.Trim().StartsWith("http://", StringComparison.Ordinal) && !strURL.Trim().StartsWith("https://", StringComparison.Ordinal))
                 {
                     // ..use the url given by the trailer list
                     LinkCatched = new AlriFen.Extension.LinkStruct(strURL, null, null, null, Trailer);
@@ -133,9 +133,8 @@ namespace AlriFen
                             }
                             if (trl != null)
                             {
-                                // Links picked in the dialog are named from the trailer name and
-                                // extension only, so Name is left unused here.
-                                LinkCatched.Name = FileSystem.StablizeFileName(trl.name + "_" + Ext, 100);
+                                // Links picked in the dialog are named as direct links are.
+                                LinkCatched.Name = FileSystem.StablizeFileName(trl.name + "_" + Name + Ext, 100);
                             }
                             else
                             {
