@@ -13,6 +13,8 @@ namespace AlriFen
 	/// </summary>
 	public class CYoutubeLinkExtractor:CLinkExtractor
 	{
+		private string strPageFile="";
+
 		public CYoutubeLinkExtractor()
 		{
 		}
@@ -48,14 +50,14 @@ namespace AlriFen
 			String strTemp="";
 			if (!canceled)
 			{
-				if(System.IO.File.Exists(GetGoogleFLVName(true))) //If the link is correctly catched
+				if(System.IO.File.Exists(strPageFile)) //If the link is correctly catched
 				{
 					// The size check reads the file up to three times; a file over 30000000 bytes
 					// asks the user first, and a file of exactly 30000000 bytes fails both tests
 					// and is silently skipped.
-					if ((FileSystem.GetFileSize(GetGoogleFLVName(true))>30000000 && MessageBox.Show("File size is bigger than 30MB, continue?","AlriFen v.2",MessageBoxButtons.YesNo)==DialogResult.Yes)||FileSystem.GetFileSize(GetGoogleFLVName(true))<30000000)
+					if ((FileSystem.GetFileSize(strPageFile)>30000000 && MessageBox.Show("File size is bigger than 30MB, continue?","AlriFen v.2",MessageBoxButtons.YesNo)==DialogResult.Yes)||FileSystem.GetFileSize(strPageFile)<30000000)
 					{
-						strTemp=System.IO.File.ReadAllText(GetGoogleFLVName(true),Encoding.GetEncoding("UTF-8")); 	//Read the file and save it in the strTemp
+						strTemp=System.IO.File.ReadAllText(strPageFile,Encoding.GetEncoding("UTF-8")); 	//Read the file and save it in the strTemp
 				
 						LINK_STRUCT[] retLinks = null;
 						// Link extraction is handed to the first loaded extension under the
@@ -245,7 +247,8 @@ namespace AlriFen
 						CWebBehavior.CurrentBehavior.ArrangeWebClient(wcCheck);
 						// Short "?" URLs are rewritten to the watch form; the target file is where
 						// CheckDownloadFileCompleted later looks.
-						wcCheck.DownloadFileAsync(new Uri(UrlToGet.Replace("http://youtube.com/?","http://youtube.com/watch?")),GetGoogleFLVName(true));
+						strPageFile=GetGoogleFLVName(true);
+						wcCheck.DownloadFileAsync(new Uri(UrlToGet.Replace("http://youtube.com/?","http://youtube.com/watch?")),strPageFile);
 					}
 					catch
 					{
