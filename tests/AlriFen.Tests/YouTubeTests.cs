@@ -85,6 +85,15 @@ namespace AlriFen.Tests
             Assert.Equal("http://www.youtube.com/get_video?video_id=harbour_lights&l=92&t=ef33c88300653599", got.Link.Link);
             Assert.Equal("harbour_lights.flv", got.Link.Name);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
+
+            // A second instance, such as Google makes for its YouTube clips, reports its own link
+            // once, and the first instance stays silent.
+            int reported = 0;
+            LinkAckquiredFromBehaviourEventHandler count = delegate { reported++; };
+            BehaviourEvents.LinkAcquiredFromBehaviour += count;
+            new YoutubeBehavior().AckquireLink(got.Trailer);
+            BehaviourEvents.LinkAcquiredFromBehaviour -= count;
+            Assert.Equal(1, reported);
         }
     }
 }

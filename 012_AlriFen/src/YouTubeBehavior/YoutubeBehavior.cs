@@ -110,12 +110,12 @@ namespace AlriFen.YouTubeBehavior
         }
 
         /// <summary>
-        /// Forwards only events whose sender is a YoutubeBehavior. The trailer and link are taken
+        /// Forwards only events whose sender is this behavior. The trailer and link are taken
         /// from the most recently started extractor.
         /// </summary>
         private void extractor_LinkAckquireCompletedEvent(object sender, AsyncCompletedEventArgs e)
         {
-            if (sender is YoutubeBehavior)
+            if (object.ReferenceEquals(sender, this) && this.extractor != null)
             {
                 BehaviourEvents.OnLinkAcquiredFromBehaviour(new LinkAckquiredFromBehaviourEventArgs(this.extractor.Trailer, this.extractor.LinkCatched, e.Error, e.Cancelled));
             }
