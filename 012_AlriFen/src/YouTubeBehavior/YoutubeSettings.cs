@@ -68,6 +68,7 @@ namespace AlriFen.YouTubeBehavior
             if (this.anonymousProxyControl1.chkEnableAnonymousProxy.Checked && string.IsNullOrEmpty(this.anonymousProxyControl1.txtAnonymousProxyAddres.Text))
             {
                 MessageBox.Show(LanguageDictionary.Instance.GetStringTranslation("Invalid Anonymous Proxy Addres"));
+                return false;
             }
             else if (this.anonymousProxyControl1.chkEnableAnonymousProxy.Checked && !string.IsNullOrEmpty(this.anonymousProxyControl1.txtAnonymousProxyAddres.Text))
             {
