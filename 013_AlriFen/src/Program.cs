@@ -58,7 +58,7 @@ namespace AlriFen
                 // The extension is appended only when missing: "clip" with ".mp4" becomes
                 // "clip.mp4", while "clip.mp4" is left as it is.
                 if (e.Link.Ext != null)
-                    if (!defname.EndsWith(e.Link.Ext))
+                    if (defname == null || !defname.EndsWith(e.Link.Ext))
                         defname += e.Link.Ext;
                 FrmDownloadList.NewDownload(
                     e.Link.Trailer.Container.WebBehavior.GetSafeRssFeed(e.Link.Link),
@@ -96,9 +96,8 @@ namespace AlriFen
             BehaviourEvents.LinkAcquiredFromBehaviour += currentbehavior_LinkGot;
 
             _behtypes = new WebBehaviorCollection();
-            // The search is relative to the current directory and returns paths such as
-            // ".\sub\a.dll", which are joined to StartupPath below.
-            foreach (string _Dll in System.IO.Directory.GetFiles(".", "*.dll", System.IO.SearchOption.AllDirectories))
+            // The search starts at StartupPath and returns full paths, which are loaded as they are.
+            foreach (string _Dll in System.IO.Directory.GetFiles(Application.StartupPath, "*.dll", System.IO.SearchOption.AllDirectories))
             {
 
                 if (string.IsNullOrEmpty(_Dll) || _Dll.Contains("/MPlayer") || _Dll.Contains("\\MPlayer"))
@@ -107,7 +106,7 @@ namespace AlriFen
                 {
                     // Any failure loading a file or listing its types is reported, and the scan
                     // moves on to the next file.
-                    Assembly _NewDll = Assembly.LoadFrom(Application.StartupPath + '\\' + _Dll);
+                    Assembly _NewDll = Assembly.LoadFrom(_Dll);
 
                     // search through the types in the new dll  
                     foreach (Type _DllType in _NewDll.GetTypes())
