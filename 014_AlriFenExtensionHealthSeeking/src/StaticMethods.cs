@@ -91,10 +91,10 @@ namespace AlriFen.Extension.HealthSeeking
                 IFormatter formatter = new BinaryFormatter();
                 using (stream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.None))
                 {
-                    do
+                    while (stream.Position < stream.Length)
                     {
-
-                    } while (_retVal.Add(formatter.Deserialize(stream)) > 0);
+                        _retVal.Add(formatter.Deserialize(stream));
+                    }
                 }
             }
             return _retVal;
