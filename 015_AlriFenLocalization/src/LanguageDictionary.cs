@@ -93,9 +93,9 @@ namespace AlriFen.Localization
                 string _strKey = EnglishLanguage.Resources.GetKeyFromValue(_strForeignString); 
                 if (!String.IsNullOrEmpty(_strKey)) 
                 {
-                    // Uses the field directly, so CurrentLanguage must have been read or set
-                    // before this call or it throws on null.
-                    if (_CurrentLanguage.Resources.ContainsKey(_strKey))
+                    // Reading CurrentLanguage first makes sure _CurrentLanguage is initialised
+                    // before the field is used below.
+                    if (CurrentLanguage.Resources.ContainsKey(_strKey))
                     {
                         _strRet = _CurrentLanguage.Resources[_strKey];
  
