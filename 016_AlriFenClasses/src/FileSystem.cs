@@ -56,8 +56,8 @@ namespace AlriFen.Classes
 		/// <returns>returns the path</returns>
 		public static string ExtractFilePath(string strfileName, string fileSep)
 		{
-			// An empty separator falls back to a double quote, not a path separator.
-			if (fileSep == "") fileSep = "\"";
+			// An empty separator falls back to a backslash.
+			if (fileSep == "") fileSep = "\\";
 			// With no separator in the string, LastIndexOf gives -1 and the result is "".
 			return strfileName.Substring(0, strfileName.LastIndexOf(@fileSep) + 1);
 		}
@@ -71,7 +71,7 @@ namespace AlriFen.Classes
 		public static string ExtractFileName(string strfileName, string fileSep)
 		{
 			if (strfileName.Trim() == "") return "not found";
-			if (fileSep == "") fileSep = "\"";
+			if (fileSep == "") fileSep = "\\";
 			// A single trailing separator is dropped first, so "a\b\" gives "b".
 			if (strfileName.Substring(strfileName.Length - 1, 1) == fileSep) strfileName = strfileName.Substring(0, strfileName.Length - 1);
 			return strfileName.Substring(strfileName.LastIndexOf(fileSep) + 1);
@@ -86,14 +86,14 @@ namespace AlriFen.Classes
 		public static string ExtractFileExtension(string strfileName, string fileSep)
 		{
 			if (strfileName.Trim() == "") return "";
-			if (fileSep == "") fileSep = "\"";
+			if (fileSep == "") fileSep = "\\";
 
 			if (strfileName.Substring(strfileName.Length - 1, 1) == fileSep) return "";
 
 			int i = strfileName.LastIndexOf(".");
 			// Only a dot among the last five characters counts as an extension start, so "x.mpeg4"
 			// gives ""; with no dot at all, i is -1 and "" is returned.
-			if (i < strfileName.Length - 5) return "";
+			if (i < 0 || i < strfileName.Length - 5) return "";
 
 			return strfileName.Substring(i);
 		}
@@ -113,7 +113,7 @@ namespace AlriFen.Classes
 				int per_read = 0;
 				try
 				{
-					per_read = stream.Read(buffer, total_read, 1000);
+					per_read = stream.Read(buffer, total_read, Math.Min(1000, buffer.Length - total_read));
 					if (per_read == 0) break;
 				}
 				catch
