@@ -169,7 +169,7 @@ namespace AlriFen.Classes
 		{
 			for(int h=0; h < links.Count; h++)
 			{
-				int i = IsFoundOnList(((LINK_STRUCT)links[h]).Link);
+				int i = IsFoundOnList(url);
 				if (i != -1)
 				{
 					if (((LINK_STRUCT)links[i]).Name != name || ((LINK_STRUCT)links[i]).Ext != ext )
