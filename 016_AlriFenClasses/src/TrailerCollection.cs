@@ -299,7 +299,7 @@ namespace AlriFen.Classes
             string fileName = strIn.ToString();
             try
             {
-                StreamWriter x = new StreamWriter(Application.StartupPath + "\\" + fileName.Replace("/", "\\"));
+                StreamWriter x = new StreamWriter(fileName);
                 x.Write("<MovieClips>");
                 for (int i = 0; i < items.Count; i++)
                 {
@@ -360,7 +360,7 @@ namespace AlriFen.Classes
                             if (!(e is IOException))
                                 break;
                             else
-                                continue;
+                                break;
                         }
                         break;
                     }
