@@ -465,7 +465,7 @@ namespace AlriFen.Classes
                             wcCheck.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(CheckDownloadProgressChanged);
                             CommonFunctions.ArrangeAuthontication(wcCheck, myProxy);
 
-                            if (imageUrl.Trim().Substring(0, 7) != "http://")
+                            if (!imageUrl.Trim().StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !imageUrl.Trim().StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                                 ImageUrl = "http://video.google.com/" + ImageUrl;
                             wcCheck.DownloadFileAsync(new Uri(imageUrl), path);
 
