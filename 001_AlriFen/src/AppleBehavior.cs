@@ -580,9 +580,9 @@ namespace AlriFen
 
         private void extractor_LinkAckquireCompletedEvent(object sender, AsyncCompletedEventArgs e)
         {
-            // Only events raised with an AppleBehavior sender are forwarded. The values are read
+            // Only events raised with this behaviour as sender are forwarded. The values are read
             // from this.extractor, so the extractor must already be set.
-            if (sender is AppleBehavior)
+            if (sender == this)
             {
                 BehaviourEvents.OnLinkAcquiredFromBehaviour(new LinkAckquiredFromBehaviourEventArgs(this.extractor.Trailer, this.extractor.LinkCatched, e.Error, e.Cancelled));
             }

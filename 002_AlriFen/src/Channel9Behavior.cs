@@ -270,9 +270,9 @@ namespace AlriFen
 
     void extractor_LinkAckquireCompletedEvent(object sender, AsyncCompletedEventArgs e)
     {
-      // Only completions raised with a Channel9Behavior as sender are forwarded, together with the
+      // Only completions raised with this behaviour as sender are forwarded, together with the
       // extractor's current trailer and link.
-      if (sender is Channel9Behavior)
+      if (sender == this)
       {
         BehaviourEvents.OnLinkAcquiredFromBehaviour(new LinkAckquiredFromBehaviourEventArgs(extractor.Trailer, extractor.LinkCatched, e.Error, e.Cancelled));
       }

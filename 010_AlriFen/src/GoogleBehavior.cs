@@ -630,9 +630,9 @@ namespace AlriFen
 		}
 		void extractor_LinkAckquireCompletedEvent(object sender, AsyncCompletedEventArgs e)
 		{
-			// Only completions raised by this class or by an extractor working on a YouTube clip
+			// Only completions raised by this behaviour or by an extractor working on a YouTube clip
 			// are forwarded, so events meant for other behaviours are ignored.
-			if (sender is GoogleBehavior || (extractor!=null && extractor.Trailer != null && extractor.Trailer.Url != null && extractor.Trailer.Url.ToLower(Utility.EnglishCulture).Contains("http://www.youtube.com/")))
+			if (sender == this || (extractor!=null && extractor.Trailer != null && extractor.Trailer.Url != null && extractor.Trailer.Url.ToLower(Utility.EnglishCulture).Contains("http://www.youtube.com/")))
 			{
 				BehaviourEvents.OnLinkAcquiredFromBehaviour(new LinkAckquiredFromBehaviourEventArgs(extractor.Trailer, extractor.LinkCatched, e.Error, e.Cancelled));
 			}

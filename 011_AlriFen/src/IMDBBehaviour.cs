@@ -403,7 +403,7 @@ namespace AlriFen
 		public IMDBBehaviour()
 		{
 			// The handler is attached to a static event, so it stays subscribed for as long as the
-			// event holds it. It only reacts when the sender is an IMDBBehaviour.
+			// event holds it. It only reacts when the sender is this behaviour.
 			AlriFen.Events.BehaviourEvents.LinkAckquiredFromExtractor += new LinkAckquiredFromExtractorEventHandler(extractor_LinkAckquireCompletedEvent);
 			// The script indexes RSSFeeds with ExtraData, which the initializer above leaves unset.
 			this.ExtraData = (int)currentRSS;
@@ -788,7 +788,7 @@ namespace AlriFen
 		/// <param name="e">The <see cref="System.ComponentModel.AsyncCompletedEventArgs"/> instance containing the event data.</param>
 		private void extractor_LinkAckquireCompletedEvent(object sender, AsyncCompletedEventArgs e)
 		{
-			if(sender is IMDBBehaviour)
+			if(sender == this)
 			{
 				// The trailer and link are taken from the most recently started extractor, while
 				// the error and cancel flags come from the event.
