@@ -75,7 +75,7 @@ namespace AlriFen.Common.WindowsForms
             // These handlers stay on this client until CheckMovie replaces it.
             wcCheck.DownloadFileCompleted += new AsyncCompletedEventHandler(CheckDownloadFileCompleted);
             wcCheck.DownloadProgressChanged += new DownloadProgressChangedEventHandler(CheckDownloadProgressChanged);
-            this.FormClosing += new FormClosingEventHandler(frmAppleLinks_FormClosing);
+            this.FormClosing += new FormClosingEventHandler(frmIMDBLinks_FormClosing);
         }
 
         public IMDBLinkExtractor ParentLinkExtractor
@@ -96,7 +96,7 @@ namespace AlriFen.Common.WindowsForms
         /// <summary>
         /// Any close not made by choosing a video reports FormCanceled to the caller.
         /// </summary>
-        void frmAppleLinks_FormClosing(object sender, FormClosingEventArgs e)
+        void frmIMDBLinks_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (!UserSelected)
                 this.FormCanceled = true;

@@ -11,7 +11,7 @@ namespace AlriFen.Common.WindowsForms
 			InitializeComponent();
 			Canceled = false;
 			Localization.Utility.ArrangeAllResources(this);
-			FormClosing += frmAppleLinks_FormClosing;
+			FormClosing += frmVideoLinks_FormClosing;
 		}
 		#endregion
 		#region Method Overrides
@@ -22,7 +22,7 @@ namespace AlriFen.Common.WindowsForms
 		}
 		#endregion
 		#region Event Handlers
-		private void frmAppleLinks_FormClosing(object sender, FormClosingEventArgs e)
+		private void frmVideoLinks_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			if(e.CloseReason == CloseReason.UserClosing && !selectionMade)
 			{
