@@ -9,15 +9,15 @@ namespace AlriFen.Extension
         /// Joins with one separator unless the second part already begins with the first. For
         /// example, ("C:\a", "b", "\") gives "C:\a\b", and ("C:\a", "C:\a\b", "\") gives "C:\a\b".
         /// </summary>
-        public static string CombinePath(string _strFisrt, string _strSecond, string _strSep)
+        public static string CombinePath(string _strFirst, string _strSecond, string _strSep)
         {
-            if (!_strSecond.StartsWith(_strFisrt) && !_strSecond.StartsWith(_strSep) && !_strFisrt.EndsWith(_strSep))
+            if (!_strSecond.StartsWith(_strFirst) && !_strSecond.StartsWith(_strSep) && !_strFirst.EndsWith(_strSep))
             {
                 _strSecond = _strSep + _strSecond;
             }
-            if (!_strSecond.StartsWith(_strFisrt))
+            if (!_strSecond.StartsWith(_strFirst))
             {
-                return _strFisrt + _strSecond;
+                return _strFirst + _strSecond;
             }
             return _strSecond;
         }
