@@ -382,19 +382,19 @@ namespace AlriFen.Common.WindowsForms
                 // Pages are fixed at 20 items here regardless of any PageSize set before.
                 PageSize = 20;
                 MovieCount = tl.Items.Count;
-                CurrentFirst = (currentPage - 1) * 20 + 1;
+                CurrentFirst = (currentPage - 1) * PageSize + 1;
 
                 // If the page is past the end, for example page 5 of 45 items gives first item 81,
                 // step back until page 3 gives first item 41; an empty list keeps the page as is.
                 while (MovieCount != 0 && currentFirst > MovieCount)
                 {
                     currentPage --;
-                    currentFirst = (currentPage - 1) * 20 + 1;
+                    currentFirst = (currentPage - 1) * PageSize + 1;
                 }    
 
                 // CurrentLast is reported as first + 19 even when fewer items remain, e.g. 41 to
                 // 60 for 45 items; the copy loop below stops at the real count.
-                currentLast = currentFirst + 19;
+                currentLast = currentFirst + PageSize - 1;
 
                 for (int i= currentFirst -1; i < tl.Items.Count && i < currentLast; i++ )
                     ParentCollection.Items.Add(tl.Items[i]);
