@@ -1,4 +1,4 @@
-"""The trailer site of 001 (AppleBehavior and its script in Sites/AlriFen.xml), in the shapes they parse:
+"""The trailer site of AlriFen.AppleBehavior (AppleBehavior and its script in Sites/AlriFen.xml), in the shapes they parse:
 the RSS feed, the JSON feeds, the main page, the headlines script, genre and studio pages (10 clips a
 page, page N > 1 at indexN.html), search results (10 a page from start=N), clip pages with their .mov
 links, posters, video files and reference movies."""

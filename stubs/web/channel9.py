@@ -1,4 +1,4 @@
-"""The video site of 002 (Channel9Behavior and its script in Sites/AlriFen.xml), in the shapes they parse:
+"""The video site of AlriFen.Channel9Behavior (Channel9Behavior and its script in Sites/AlriFen.xml), in the shapes they parse:
 the Videos, Podcasts and Screencasts lists (5 clips a page, ?Page=N), each clip's page with one link per
 video of the clip, thumbnails and the video files. The clips of the catalogue, newest first, are dealt
 out to the three lists in turn."""

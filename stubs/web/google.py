@@ -1,4 +1,4 @@
-"""The video site of 010 (GoogleBehavior and its script in Sites/AlriFen.xml), in the shapes they parse:
+"""The video site of AlriFen.GoogleBehavior (GoogleBehavior and its script in Sites/AlriFen.xml), in the shapes they parse:
 the RSS feeds (videofeed), the result pages of the categories and of search (videosearch, 10 a page
 from start=N, the query's genre:/type: terms and words), the selected videos (videocaptioned, page=N),
 the top list (videoranking), the movie-trailers page, clip pages with their .avi/.mp4 download links

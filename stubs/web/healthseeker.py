@@ -1,4 +1,4 @@
-"""Stand-in for the Health Seeker web service of 014 (AlriFen.Extension.HealthSeeking): SOAP 1.1
+"""Stand-in for the Health Seeker web service of AlriFen.Extension.HealthSeeking: SOAP 1.1
 GetInfo(string All) at the host its setting names. A GetInfo call with its SOAPAction and envelope
 has its All text stored in a new file of RECEIVED (stubs/web/received/) and is answered with an
 empty GetInfoResponse; any other request gets a SOAP fault."""

@@ -1,4 +1,4 @@
-"""The movie database site of 011 (IMDBBehaviour, its script in Sites/AlriFen.xml and frmIMDBLinks), in
+"""The movie database site of AlriFen.IMDBBehaviour (IMDBBehaviour, its script in Sites/AlriFen.xml and frmIMDBLinks), in
 the shapes they parse: the trailer sections A-Z and Other, the charts, box office lists, now playing
 with its areas, the random title, search, title pages, their /trailers pages, player pages (Flash or
 QuickTime), posters and video files. Pages are gzip-compressed when the request accepts gzip."""

@@ -1,4 +1,4 @@
-"""The update host of 009 (AlriFen.Extension.Update, its four settings on www.updates.example): the
+"""The update host of AlriFen.Extension.Update (its four settings on www.updates.example): the
 files of one folder, served by their path under it (the folder stands for the host's root), with a 404
 for what is not there. The folder is server.py's second argument, by default stubs/web/updates/."""
 import mimetypes

@@ -1,4 +1,4 @@
-"""The video site of 012 (YoutubeBehavior and its script in Sites/AlriFen.xml), in the shapes they parse:
+"""The video site of AlriFen.YouTubeBehavior (YoutubeBehavior and its script in Sites/AlriFen.xml), in the shapes they parse:
 the RSS feeds (youtube.com/rss/global/<name>.rss), the browse pages (20 clips a page, &p=N), search
 results filtered by the query (20 a page, &page=N), watch pages (watch?v=<slug>, also youtube.com/?v=)
 whose fullscreenUrl leads to get_video, thumbnails and FLV files. It also answers for the anonymous

@@ -24,7 +24,7 @@ namespace AlriFen.Tests
         {
             Directory.CreateDirectory(folder);
             new Random(7).NextBytes(data);
-            // Registered as Program.ReloadBehaviors registers the builders that 007 holds.
+            // Registered as Program.ReloadBehaviors registers the builders that AlriFen.Extension.HttpFtp holds.
             DownloadManager.Instance.RegisterProtocolHandler("http", new HttpFtpProtocolExtension.HttpDownloaderBuilder());
             DownloadManager.Instance.RegisterProtocolHandler("ftp", new HttpFtpProtocolExtension.FtpDownloaderBuilder());
         }

@@ -10,7 +10,7 @@ using Xunit;
 namespace AlriFen.Tests
 {
     /// <summary>
-    /// The GalnoDex encoder form (006): the option strings of the encoders, Encode through MEncoder
+    /// The GalnoDex encoder form (AlriFen.Extension.Encoder): the option strings of the encoders, Encode through MEncoder
     /// and Export Script, on a one-second sample made with ffmpeg.
     /// </summary>
     public class GalnoDexTests
