@@ -848,7 +848,7 @@ namespace AlriFen
                 cachedTrailer = (Trailer)theCache.FindInCollection(t.Url);
 				if(cachedTrailer  !=  null && cachedTrailer.Image != null && cachedTrailer.Image.Trim()  !=  "")
 				{
-					BehaviourEvents.OnImageGot(new ImageGotEventArgs((ITrailer)t, null));
+					BehaviourEvents.OnImageGot(new ImageGotEventArgs(t, null));
 					return;
 				}
 				// Only one image download runs at a time. Starting a new one cancels and discards
@@ -877,14 +877,14 @@ namespace AlriFen
 				}
 				else
 				{
-					BehaviourEvents.OnImageGot(new ImageGotEventArgs((ITrailer)t, null));
+					BehaviourEvents.OnImageGot(new ImageGotEventArgs(t, null));
 				}
 			}
 			catch
 			{
 				// Any exception still raises ImageGot with a null image, so every call ends in
 				// exactly one notification from this path.
-				BehaviourEvents.OnImageGot(new ImageGotEventArgs((ITrailer)t, null));
+				BehaviourEvents.OnImageGot(new ImageGotEventArgs(t, null));
 			}
 		}
 
