@@ -257,6 +257,9 @@ namespace AlriFen.Common.WindowsForms
                         if (string.IsNullOrEmpty(strPageContent))
                             strPageContent = File.ReadAllText(newFName, Encoding.GetEncoding("UTF-8"));
 
+                        // A selected page link's Name labels the videos; without one the name is
+                        // empty.
+                        string pageLinkName = lstPageLinks.SelectedItem != null ? ((LinkStruct)lstPageLinks.SelectedItem).Name : "";
 
                         // The patterns are tried in this order and the first one with any match
                         // wins. The break after it means later patterns never run.
@@ -284,9 +287,7 @@ namespace AlriFen.Common.WindowsForms
                                         // parenthesis, semicolon and newline that the pattern
                                         // captures, then URL-decodes the rest.
                                         string _uURL = HttpUtility.UrlDecode(match.Value.Replace("so.addVariable(\"file\", \"", "").Replace("\");\n", ""));
-                                        // A selected page link's Name labels the video; without
-                                        // one the name is empty.
-                                        LinkStruct _ls = new LinkStruct(_uURL, lstPageLinks.SelectedItem != null ? ((LinkStruct)lstPageLinks.SelectedItem).Name : "", ".flv", LanguageDictionary.Instance.GetStringTranslation("Flash Video"), this.Trailer);
+                                        LinkStruct _ls = new LinkStruct(_uURL, pageLinkName, ".flv", LanguageDictionary.Instance.GetStringTranslation("Flash Video"), this.Trailer);
 
                                         if (!IfExistsInTheList(lstLinks, _uURL))
                                             lstLinks.Items.Add(_ls);
@@ -298,7 +299,7 @@ namespace AlriFen.Common.WindowsForms
                                         // The QuickTime forms are listed and stored as links too,
                                         // as the chosen item is read back as a LinkStruct.
                                         string _mURL = i == 1 ? match.Value.Replace("<PARAM NAME=\"src\" VALUE=\"", "").Replace("\"", "") : match.Groups[1].Value.Replace("'", "");
-                                        LinkStruct _ls = new LinkStruct(_mURL, lstPageLinks.SelectedItem != null ? ((LinkStruct)lstPageLinks.SelectedItem).Name : "", ".mov", LanguageDictionary.Instance.GetStringTranslation("QuickTime Movie"), this.Trailer);
+                                        LinkStruct _ls = new LinkStruct(_mURL, pageLinkName, ".mov", LanguageDictionary.Instance.GetStringTranslation("QuickTime Movie"), this.Trailer);
                                         if (!IfExistsInTheList(lstLinks, _mURL))
                                             lstLinks.Items.Add(_ls);
                                         AddToTrailerLinks(_ls);
