@@ -46,12 +46,16 @@ namespace AlriFen.Tests
 
         /// <summary>
         /// The windows are disposed before the process ends, as when the program closes; the
-        /// finalizer of an undisposed strip item fails under Mono.
+        /// finalizer of an undisposed strip item fails under Mono. A queued download's thread
+        /// ends first: one cut off at exit while reading machine.config leaves its file stream to
+        /// a finalizer that fails under Mono.
         /// </summary>
         public void Dispose()
         {
-            if (behavior != null)
-                Program.FrmAlriFen.Dispose();
+            if (behavior == null)
+                return;
+            Site.WaitFor(() => !DownloadManager.Instance.Downloads.Exists(d => d.IsWorking));
+            Program.FrmAlriFen.Dispose();
         }
 
         private static object CallPrivate(Type type, object target, string method, params object[] args)

@@ -13,6 +13,10 @@ using AlriFen.Extension;
 using AlriFen.Localization;
 using Xunit;
 
+// One test at a time: Mono's loader has crashed the test host when the test classes loaded
+// assemblies on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlriFen.Tests
 {
     /// <summary>
