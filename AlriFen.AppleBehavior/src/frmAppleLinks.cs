@@ -95,12 +95,14 @@ namespace AlriFen
 
         /// <summary>
         /// KeyPreview lets the form see these keys first. Clearing the selection fires
-        /// lstLinks_SelectedIndexChanged, which does nothing when SelectedItem is null.
+        /// lstLinks_SelectedIndexChanged, which does nothing when SelectedItem is null. Escape
+        /// cancels a running check download, whose completion would read that selection.
         /// </summary>
         void frmAppleLinks_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
             {
+                wcCheck.CancelAsync();
                 lstLinks.SelectedIndex = -1;
                 this.FormCanceled = true;
                 this.Close();
@@ -318,10 +320,10 @@ namespace AlriFen
                                                 }
                                                 else if (s.Trim().IndexOf("http://") != -1)
                                                 {
-                                                    // For an absolute link, when the page URL contains
-                                                    // ".htm", the link is appended to the page's folder
-                                                    // path.
-                                                    if (txtURLToGet.Text.IndexOf(".htm") != -1)
+                                                    // A link that holds "http://" after its start is
+                                                    // appended to the page's folder path when the page
+                                                    // URL contains ".htm"; an absolute link is kept.
+                                                    if (txtURLToGet.Text.IndexOf(".htm") != -1 && s.Trim().IndexOf("http://") != 0)
                                                     {
                                                         lstPageLinks.Items.Add(FileSystem.ExtractFilePath(txtURLToGet.Text, "/") + s);
                                                     }
@@ -395,7 +397,7 @@ namespace AlriFen
                                             }
                                             else if (s.Trim().IndexOf("http://") != -1)
                                             {
-                                                if (txtURLToGet.Text.IndexOf(".htm") != -1)
+                                                if (txtURLToGet.Text.IndexOf(".htm") != -1 && s.Trim().IndexOf("http://") != 0)
                                                 {
                                                     lstPageLinks.Items.Add(FileSystem.ExtractFilePath(txtURLToGet.Text, "/") + s);
                                                 }
@@ -596,8 +598,8 @@ namespace AlriFen
                 if (lastIndex != -1)
                 {
                     // Adding 9 moves past the 9-character "</string>". In the example above, the
-                    // next search starts at 31.
-                    lastIndex = endOfXML + 9;
+                    // next search starts at 31. An entry with no closing tag ends the search.
+                    lastIndex = endOfXML != -1 ? endOfXML + 9 : -1;
                 }
             }
 
@@ -632,8 +634,8 @@ namespace AlriFen
                     if (lastIndex != -1)
                     {
                         // Moves the search past the closing quote, so the same enclosure is not
-                        // found again.
-                        lastIndex = endOfXML + 9;
+                        // found again. An enclosure with no closing quote ends the search.
+                        lastIndex = endOfXML != -1 ? endOfXML + 9 : -1;
                     }
                 }
             }
@@ -742,7 +744,8 @@ namespace AlriFen
         private void lstLinks_SelectedIndexChanged(object sender, EventArgs e)
         {
             String tmpdir = Path.GetFullPath(ParentLinkExtractor.ParentBehavior.GetTempFolder());
-            if (lstLinks.SelectedItem != null)
+            // While a check download runs, a pick is ignored: the running one keeps its phase.
+            if (lstLinks.SelectedItem != null && !wcCheck.IsBusy)
             {
                 cmdCancel.Enabled = true;
                 cmdDownload.Enabled = false;
@@ -827,7 +830,8 @@ namespace AlriFen
         private void lstPageLinks_SelectedIndexChanged(object sender, EventArgs e)
         {
             String tmpdir = Path.GetFullPath(ParentLinkExtractor.ParentBehavior.GetTempFolder());
-            if (lstPageLinks.SelectedItem != null)
+            // While a check download runs, a pick is ignored: the running one keeps its phase.
+            if (lstPageLinks.SelectedItem != null && !wcCheck.IsBusy)
             {
                 // The selected link is normalized before it names the temp file and becomes the
                 // download URL.

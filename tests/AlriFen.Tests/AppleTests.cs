@@ -2,6 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -144,7 +147,70 @@ namespace AlriFen.Tests
                 Assert.Equal(new object[] { "http://movies.apple.com/movies/fox/harbour_lights/harbour_lights-tlr1_h480p.mov",
                     "http://movies.apple.com/movies/fox/harbour_lights/harbour_lights-tlr1_ref.mov" }, movies);
                 Assert.Equal("http://movies.apple.com/movies/fox/harbour_lights/stills.zip", f.Trailer.Links[0].Link);
+
+                // a page whose address names its .html file keeps its absolute links as they are
+                string page = Path.Combine(Application.StartupPath, "Data", "Apple", "harbour_lights.html");
+                File.Copy(Path.Combine(Application.StartupPath, "Data", "Apple", "harbour_lights"), page, true);
+                f.Trailer = (Trailer)behavior.CreateTrailer();
+                f.txtURLToGet.Text = new Uri(page).AbsoluteUri;
+                f.Start();
+                Site.WaitFor(() => links.Items.Count != 0);
+                Assert.Equal("http://movies.apple.com/movies/fox/harbour_lights/stills.zip", f.Trailer.Links[0].Link);
             }
+        }
+
+        [Fact]
+        public void AFeedListsItsMoviesUpToAnEntryLeftOpen()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            AppleLinkExtractor extractor = new AppleLinkExtractor();
+            extractor.ParentBehavior = behavior;
+            // a lower-case path, as the form lowers the address it fetches
+            string feed = Path.Combine(Path.GetTempPath(), "alrifen_feed.xml");
+            File.WriteAllText(feed, "<plist><string>http://movies.apple.com/a/one.mov</string><enclosure url=\"http://movies.apple.com/a/two.m4v\" length=\"1\"/>"
+                + "<string>http://movies.apple.com/a/three.mov<enclosure url=\"http://movies.apple.com/a/four.m4v");
+            using (frmAppleLinks f = new frmAppleLinks(extractor))
+            {
+                ListBox links = (ListBox)f.Controls.Find("lstLinks", true)[0];
+                f.txtDirectGetLink.Text = new Uri(feed).AbsoluteUri;
+                f.StartWithDirectLink();
+                Site.WaitFor(() => links.Items.Count != 0);
+                object[] movies = new object[links.Items.Count];
+                links.Items.CopyTo(movies, 0);
+                Assert.Equal(new object[] { "http://movies.apple.com/a/one.mov", "http://movies.apple.com/a/two.m4v" }, movies);
+            }
+        }
+
+        [Fact]
+        public void WhileACheckRunsAPickIsIgnoredAndEscapeCancelsIt()
+        {
+            if (TestFolder.RanTestThere(GetType()))
+                return;
+            // takes the connection and never answers, so the check runs until it is cancelled
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            AppleLinkExtractor extractor = new AppleLinkExtractor();
+            extractor.ParentBehavior = behavior;
+            using (frmAppleLinks f = new frmAppleLinks(extractor))
+            {
+                ListBox links = (ListBox)f.Controls.Find("lstLinks", true)[0];
+                ListBox pageLinks = (ListBox)f.Controls.Find("lstPageLinks", true)[0];
+                Label status = (Label)f.Controls.Find("lblStatus", true)[0];
+                links.Items.Add("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/clip-tlr1_h480p.mov");
+                links.SelectedIndex = 0;
+                pageLinks.Items.Add("http://www.apple.com/trailers/fox/harbour_lights/feed.xml");
+                pageLinks.SelectedIndex = 0;
+                Assert.Equal("", f.txtDirectGetLink.Text);
+                Assert.Equal(1, links.Items.Count);
+
+                status.Text = "";
+                typeof(frmAppleLinks).GetMethod("frmAppleLinks_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Escape) });
+                Site.WaitFor(() => status.Text != "");
+                Assert.NotEqual("", status.Text);
+                Assert.True(f.FormCanceled);
+            }
+            silent.Stop();
         }
     }
 }
