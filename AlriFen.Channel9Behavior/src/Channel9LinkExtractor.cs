@@ -35,11 +35,13 @@ namespace AlriFen
         if (e.Error != null)
         {
           SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetTranslationFromKey("201"), -1));
+          BehaviourEvents.OnLinkAckquiredFromExtractor(ParentBehavior, e);
           return;
         }
         if (e.Cancelled)
         {
           SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetTranslationFromKey("202"), -1));
+          BehaviourEvents.OnLinkAckquiredFromExtractor(ParentBehavior, e);
           return;
         }
 

@@ -22,16 +22,18 @@ namespace AlriFen
             SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetStringTranslation("Link get completed."), -1));
             try
             {
-                // The status is reported as error, cancel or success. For error and cancel it
-                // returns before the finally below, so no link-acquired event is raised.
+                // The status is reported as error, cancel or success. Error and cancel are
+                // reported as the link-acquired event before returning.
                 if (e.Error != null)
                 {
                     SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetTranslationFromKey("201"), -1));
+                    BehaviourEvents.OnLinkAckquiredFromExtractor(ParentBehavior, e);
                     return;
                 }
                 else if (e.Cancelled)
                 {
                     SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetTranslationFromKey("202"), -1));
+                    BehaviourEvents.OnLinkAckquiredFromExtractor(ParentBehavior, e);
                     return;
                 }
                 else

@@ -54,6 +54,9 @@ namespace AlriFen.Tests
             Assert.Equal(".wmv", got.Link.Ext);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
             Assert.Equal("Paper Moons", got.Trailer.Name);
+
+            // a clip page that cannot be fetched is reported with its error
+            Assert.NotNull(Site.Acquire(delegate { behavior.AckquireLink(Sample("gone_clip")); }).Error);
         }
 
         [Fact]

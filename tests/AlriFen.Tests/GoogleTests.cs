@@ -173,6 +173,10 @@ namespace AlriFen.Tests
             Assert.EndsWith(".mp4", got.Link.Name);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
             Assert.Equal(3, got.Trailer.Links.Count);
+
+            // a clip page that cannot be fetched is reported with its error
+            string gone = new Uri(Path.Combine(Application.StartupPath, "Data", "Google", "gone_clip.html")).AbsoluteUri;
+            Assert.NotNull(Site.Acquire(delegate { behavior.AckquireLink(gone); }).Error);
         }
 
         [Fact]

@@ -85,6 +85,8 @@ namespace AlriFen.Tests
             Assert.Equal("http://www.youtube.com/get_video?video_id=harbour_lights&l=92&t=ef33c88300653599", got.Link.Link);
             Assert.Equal("harbour_lights.flv", got.Link.Name);
             Assert.Same(behavior, got.Link.Trailer.Container.WebBehavior);
+            // a watch page that cannot be fetched is reported with its error
+            Assert.NotNull(Site.Acquire(delegate { behavior.AckquireLink(url + "_gone"); }).Error);
 
             // A second instance, such as Google makes for its YouTube clips, reports its own link
             // once, and the first instance stays silent.

@@ -47,16 +47,17 @@ namespace AlriFen.YouTubeBehavior
             try
             {
                 // Returning here or at the cancel check leaves the method before the second try,
-                // so the link-acquired event at the end is not raised for failed or cancelled
-                // downloads.
+                // so failed or cancelled downloads raise the link-acquired event here.
                 if (e.Error != null)
                 {
                     SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetTranslationFromKey("201"), -1));
+                    BehaviourEvents.OnLinkAckquiredFromExtractor(ParentBehavior, e);
                     return;
                 }
                 if (e.Cancelled)
                 {
                     SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetTranslationFromKey("202"), -1));
+                    BehaviourEvents.OnLinkAckquiredFromExtractor(ParentBehavior, e);
                     return;
                 }
                 SystemEvents.OnSetStatus(this, new SetStatusEventArgs(LanguageDictionary.Instance.GetTranslationFromKey("203"), -1));
