@@ -91,6 +91,12 @@ namespace AlriFen.Tests
             Assert.Equal("-ovc lavc -lavcopts vcodec=mpeg4:vbitrate=1600:vmax_b_frames=1:mbd=2:v4mv:autoaspect:dia=2:trell:o=mpv_flags=+mv0:vpass=1:turbo=1", ffmpeg.getEncodingString(1));
             ffmpeg.useVqScale = true;
             Assert.Equal("-ovc lavc -lavcopts vcodec=mpeg4:vqscale=2:vmax_b_frames=1:mbd=2:v4mv:autoaspect:dia=2:trell:o=mpv_flags=+mv0", ffmpeg.getEncodingString(2));
+            // a masking value keeps its decimal point where the culture writes a comma
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            ffmpeg.lumi_mask = 0.1f;
+            try { Assert.Contains(":lumi_mask=0.1:", ffmpeg.getEncodingString(2)); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
             XvidVideoEncoder xvid = new XvidVideoEncoder(null);
             xvid.gmc = 1;
             Assert.Equal("-ovc xvid -xvidencopts bitrate=1600:me_quality=6:nointerlacing:max_bframes=2:noqpel:gmc:nohq_ac:trellis:quant_type=mpeg:chroma_opt:vhq=1:autoaspect:pass=2", xvid.getEncodingString(2));
@@ -221,6 +227,11 @@ namespace AlriFen.Tests
             AnswerNextDialog(pressOk);
             calc.Invoke(form, new object[] { null, null });
             Assert.Equal("950", bitrate.Text);
+            // an emptied mp3 bitrate counts as no audio, and the calculator still opens
+            Find<TextBox>(form, "lameBitrate").Text = "";
+            AnswerNextDialog(pressOk);
+            calc.Invoke(form, new object[] { null, null });
+            Assert.Equal("1062", bitrate.Text);
             Find<CheckedListBox>(form, "soundSelectAudioListBox").SetItemChecked(0, false);
             AnswerNextDialog(pressOk);
             calc.Invoke(form, new object[] { null, null });

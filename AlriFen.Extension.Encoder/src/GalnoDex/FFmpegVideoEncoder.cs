@@ -148,23 +148,23 @@ namespace GalnoDex
             {
                 retVal += ":autoaspect";
             }
-            // Masking values are formatted with the current culture, so a comma decimal separator
-            // (e.g. "0,1") can end up in the option string.
+            // Masking values are formatted with the invariant culture, so the decimal separator
+            // is a point (e.g. "0.1") whatever the system's culture.
             if (this.lumi_mask > 0f)
             {
-                retVal += ":lumi_mask=" + this.lumi_mask.ToString();
+                retVal += ":lumi_mask=" + this.lumi_mask.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             if (this.dark_mask > 0f)
             {
-                retVal += ":dark_mask=" + this.dark_mask.ToString();
+                retVal += ":dark_mask=" + this.dark_mask.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             if (this.tcplx_mask > 0f)
             {
-                retVal += ":tcplx_mask=" + this.tcplx_mask.ToString();
+                retVal += ":tcplx_mask=" + this.tcplx_mask.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             if (this.scplx_mask > 0f)
             {
-                retVal += ":scplx_mask=" + this.scplx_mask.ToString();
+                retVal += ":scplx_mask=" + this.scplx_mask.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             if (this.ildct > 0)
             {

@@ -436,9 +436,10 @@ namespace GalnoDex
 		private void linkLabel4_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
 			BitrateForm calculator = new BitrateForm();
-			// double.Parse throws on empty or non-numeric text in the chosen audio bitrate box, and
-			// the dialog then never opens.
-			calculator.AudioBitrateDouble	= double.Parse(this.audioBitrateText());
+			// Empty or non-numeric text in the chosen audio bitrate box counts as no audio (0).
+			double audioBitrate;
+			double.TryParse(this.audioBitrateText(), out audioBitrate);
+			calculator.AudioBitrateDouble	= audioBitrate;
 			calculator.ShowDialog();
 			if (calculator.RetStatus == 1) {
 				// Size is multiplied by 8*1024 to give kbit, then divided by the seconds, minus
