@@ -9,9 +9,10 @@ namespace AlriFen.Common.WindowsForms
 {
     /// <summary>
     /// Each instance hooks the static BehaviourEvents.ImageGot in its constructor, so it stays
-    /// reachable through that event until it is unhooked.
+    /// reachable through that event until Dispose unhooks it, as ImageDownloaderCollection.Clear
+    /// does for its items.
     /// </summary>
-    public class ImageDownloader : IImageDownloader
+    public class ImageDownloader : IImageDownloader, IDisposable
     {
         DownloadCompleteEvent downloadCompleteHandlers;
         /// <summary>
@@ -93,11 +94,10 @@ namespace AlriFen.Common.WindowsForms
             BehaviourEvents.ImageGot +=new ImageGotEventHandler(OnImagesGotFromBehavior);
         }
 
-        ~ImageDownloader()
+        public void Dispose()
         {
             // A new delegate over the same instance method compares equal to the one added, so
-            // this unhooks it. The finalizer only runs after the static event lets go of the
-            // instance, though.
+            // this unhooks it.
             BehaviourEvents.ImageGot -= new ImageGotEventHandler(OnImagesGotFromBehavior);
         }
 

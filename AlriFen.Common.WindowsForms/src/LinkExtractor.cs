@@ -149,6 +149,8 @@ namespace AlriFen.Common.WindowsForms
 			if(currentWorkingPicture < Items.Count)
 				((IImageDownloader)Items[currentWorkingPicture]).Cancel();//cancel the thread accordingly
 			currentWorkingPicture=0;//set it to zero for later use
+			foreach (object item in Items)
+				if (item is IDisposable) ((IDisposable)item).Dispose();//stop it handling ImageGot
 			Items.Clear();//clear the collection
 		}
 
@@ -185,6 +187,8 @@ namespace AlriFen.Common.WindowsForms
                 tr.DownloadComplete += new DownloadCompleteEvent(ImageDownloadCompleted);
                 Items.Add(tr);
             }
+            else if (tr is IDisposable)
+                ((IDisposable)tr).Dispose();//a dropped duplicate stops handling ImageGot
         }
         private ITrailerCollection _Container=null;
         public ITrailerCollection Container

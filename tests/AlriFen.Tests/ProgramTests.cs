@@ -252,6 +252,13 @@ namespace AlriFen.Tests
             Bitmap thumbnail = (Bitmap)listing.ImageList1.Images[0];
             Assert.True(thumbnail.GetPixel(50, 50).R > 200 && thumbnail.GetPixel(50, 50).G < 60);
             Assert.Equal(AlriFen.Properties.Settings.Default.picturebackground.ToArgb(), thumbnail.GetPixel(2, 50).ToArgb());
+
+            // once the list is cleared, its downloader no longer fills the item at its old place
+            listing.Imagedownloaderlist.Clear();
+            behavior.ParentCollection.Items.Clear();
+            behavior.ParentCollection.Items.Add(Clip("Orbit Nine", "http://www.apple.com/trailers/universal/orbit_nine/"));
+            BehaviourEvents.OnImageGot(new ImageGotEventArgs((Trailer)Clip("Harbour Lights (found)", t.Url), null));
+            Assert.Equal("Orbit Nine", behavior.ParentCollection.Items[0].Name);
         }
 
         [Fact]
