@@ -107,10 +107,9 @@ namespace AlriFen.Extension.HealthSeeking
                 XmlSerializer _XmlSerializer = new XmlSerializer(_type);                
                 using (TextReader _T = new StreamReader(FileName))
                 {
-                    do
-                    {
-                        
-                    } while (_retVal.Add((_XmlSerializer.Deserialize(_T))) >0);
+                    // SaveXML writes one document an item, each behind its own XML declaration.
+                    foreach (string _Item in _T.ReadToEnd().Split(new string[] { "<?xml" }, StringSplitOptions.RemoveEmptyEntries))
+                        _retVal.Add(_XmlSerializer.Deserialize(new StringReader("<?xml" + _Item)));
                 }
             }
             return _retVal;

@@ -115,6 +115,19 @@ namespace AlriFen.Tests
         }
 
         [Fact]
+        public void TheSerializerLoadsEveryItemItSavedAsXml()
+        {
+            string file = Path.Combine(TestFolder.Path, "serialized.xml");
+            System.Collections.ArrayList items = new System.Collections.ArrayList();
+            foreach (string name in new string[] { "First", "Second", "Third" })
+                items.Add(new LogStruct() { EventName = name });
+            Serializer.Save(items, file, SERIALIZATION_TYPE.XML, typeof(LogStruct));
+            System.Collections.ArrayList loaded = Serializer.Load(file, SERIALIZATION_TYPE.XML, typeof(LogStruct));
+            Assert.Equal(3, loaded.Count);
+            Assert.Equal("Third", ((LogStruct)loaded[2]).EventName);
+        }
+
+        [Fact]
         public void PastTheThresholdTheAcceptedLogIsPostedAsGetInfoThroughTheProxy()
         {
             if (TestFolder.RanTestThere(GetType()))
